@@ -287,11 +287,12 @@ namespace Talretec.GoogleDrive
         }
 
         /// <summary>
-        /// Adds a folder unless one with the same id is cached; a null folder is ignored.
+        /// Adds a folder unless one with the same id is cached; a null folder is ignored, and so is
+        /// any folder while the cache is not yet filled, since the first search fetches them all.
         /// </summary>
         public void Add(File newFolder)
         {
-            if (newFolder == null)
+            if (newFolder == null || IsEmpty())
             {
                 return;
             }

@@ -123,6 +123,7 @@ namespace Talretec.GoogleDrive
             }
 
             MemoryStream uploadStream = new MemoryStream(System.IO.File.ReadAllBytes(LocalPath));
+            translateFileSize = (ulong)uploadStream.Length;
             try
             {
                 if (FileData == null)
@@ -169,8 +170,7 @@ namespace Talretec.GoogleDrive
                 case UploadStatus.Uploading:
                     if(0 != translateFileSize)
                     {
-                        // Percent sent, e.g. 512 of 2048 bytes gives 25. translateFileSize is set
-                        // only for downloads, so an upload reports only the final 100.
+                        // Percent sent, e.g. 512 of 2048 bytes gives 25.
                         var progress = (ulong)(100 * obj.BytesSent) / translateFileSize;
                         transferWorker.ReportProgress((int)progress);
                     }
@@ -377,7 +377,8 @@ namespace Talretec.GoogleDrive
                     {
                         if (obj.Exception != null)
                         {
-                            ErrorMessage = obj.Exception.Message;
+                            // ToString carries the "[403]" code and the reason that the retry looks for.
+                            ErrorMessage = obj.Exception.ToString();
                         }
                         else
                         {
@@ -408,13 +409,13 @@ namespace Talretec.GoogleDrive
         {
             DialogResult = DialogResult.Abort;
             // Success requires the written file length to equal the reported Drive size. Exported
-            // files have no reported size, so their size is compared with zero.
+            // files have no reported size, so any written file counts.
             if(!e.Cancelled && System.IO.File.Exists(LocalPath))
             {
                 FileStream stream = System.IO.File.Open(LocalPath, FileMode.Open);
                 if (stream != null)
                 {
-                    if(stream.Length == (long)translateFileSize)
+                    if(0 == translateFileSize || stream.Length == (long)translateFileSize)
                     {
                         DialogResult = DialogResult.OK;
                     }
@@ -430,7 +431,7 @@ namespace Talretec.GoogleDrive
         {
             // Progress can pass 100 if more bytes arrive than the reported size, and the
             // ProgressBar setter throws for values above its maximum.
-            progressBar.Value = e.ProgressPercentage;
+            progressBar.Value = Math.Min(e.ProgressPercentage, progressBar.Maximum);
         }
 
         protected override void Dispose(bool disposing)
