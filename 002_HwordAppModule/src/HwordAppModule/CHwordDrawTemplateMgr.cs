@@ -36,8 +36,7 @@ namespace HwordAppModule
 
         unsafe public bool LoadDownloadContents()
         {
-            // Only an exact return value of 1 counts as true. This also relies on a GetNative
-            // member that this file does not define.
+            // Only an exact return value of 1 counts as true.
             return Module1.aoe((CHwordCommonTemplateMgr*)GetNative()) == 1;
         }
         #region Disponse

@@ -113,6 +113,17 @@ namespace HwordAppModule
             m_Native = native;
         }
 
+        unsafe public void SetFrameSite(IHwordFrameSiteProxy site)
+        {
+            m_Site = site;
+            m_NativeSite = HwordFrameSiteProxy.Create(site);
+        }
+
+        public void Destroy()
+        {
+            Dispose();
+        }
+
         unsafe public virtual void SetFocusPreviewView()
         {
 
@@ -564,6 +575,12 @@ namespace HwordAppModule
             return m_Site;
         }
 
+        unsafe public void SetAppSite(IHwordAppSiteProxy site)
+        {
+            m_Site = site;
+            m_NativeSite = HwordAppSiteProxy.Create(site);
+        }
+
         #region Dispose
         protected virtual void Dispose(bool disposing)
         {
@@ -879,6 +896,12 @@ namespace HwordAppModule
         public IHwordAppViewSiteProxy GetSite()
         {
             return m_Site;
+        }
+
+        unsafe public void SetSite(IHwordAppViewSiteProxy site)
+        {
+            m_Site = site;
+            m_NativeSite = HwordAppViewSiteProxy.Create(site);
         }
 
         #region Dispose

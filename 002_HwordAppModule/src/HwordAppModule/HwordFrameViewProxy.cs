@@ -42,6 +42,12 @@ namespace HwordAppModule
             // May be null; the default constructor never assigns this field.
             return m_NativeSite;
         }
+
+        unsafe public void SetSite(IHwordFrameViewSiteProxy site)
+        {
+            m_Site = site;
+            m_NativeSite = HwordFrameViewSiteProxy.Create(site);
+        }
         #region 释放模式定义开始
         /// <summary>
         /// Dispose方法用于清理不再需要的资源。 该方法声明一个类型为bool  的参数。

@@ -16,6 +16,13 @@ namespace HwordAppModule
         protected unsafe IDocumentView* m_pActiveView = null;
         protected HwordStatusManagerProxy m_StatusManagerProxy = null;
 
+        public unsafe HwordMarkerProxy(HwordViewProxy viewProxy)
+        {
+            m_pActiveView = viewProxy.GetNativeView();
+            m_pNativeMarker = IDocumentView.GetMarker(m_pActiveView);
+            m_StatusManagerProxy = new HwordStatusManagerProxy(IHwordMarker.GetStatusManager(m_pNativeMarker));
+        }
+
         /// <summary>
         /// Managed cleanup currently consists only of releasing the status manager proxy. Any other
         /// owned managed objects added later belong here.
@@ -787,8 +794,7 @@ namespace HwordAppModule
             return false;
         }
         /// <summary>
-        /// This returns the stored native pointer without checking it. The field starts null and
-        /// nothing here assigns it, so callers must handle null unless a derived class sets it.
+        /// This returns the stored native pointer without checking it.
         /// </summary>
         virtual public unsafe IHwordMarker* GetNativeMarker()
         {

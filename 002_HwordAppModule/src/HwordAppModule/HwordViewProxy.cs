@@ -66,6 +66,16 @@ namespace HwordAppModule
             }
         }
 
+        public unsafe void InitNative(IDocumentView* view, CHwordFrameAppView* appView) {
+            this.m_NativeView = view;
+            this.m_NativeAppView = appView;
+        }
+
+        public unsafe void SetSite(IHwordViewSiteProxy site) {
+            this.m_Site = site;
+            this.m_NativeSite = HwordViewSiteProxy.Create(site);
+        }
+
         public HwordFrameProxy GetFrameProxy() {
             return this.m_FrameProxy;
         }

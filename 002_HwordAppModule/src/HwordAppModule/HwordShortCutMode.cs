@@ -1,0 +1,7 @@
+namespace HwordAppModule
+{
+    public enum HwordShortCutMode
+    {
+        Default = 0,
+    }
+}
