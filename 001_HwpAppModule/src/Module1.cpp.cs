@@ -503,17 +503,13 @@ internal partial class Module1
     return 0;
   }
 
-  /// <summary>
-  /// This writes IsEnabled, and GetSliderVisible reads IsEnabled too. Visibility and enabled state
-  /// are therefore one flag for the slider.
-  /// </summary>
   internal static unsafe void SetSliderVisible(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int bOn)
   {
     int impl;
     byte enabled;
     impl = *(int*)((byte*)pThis + 4);
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)(impl + 36))).IsVisible = enabled != 0;
   }
 
   internal static unsafe int GetSliderVisible(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
@@ -669,7 +665,7 @@ internal partial class Module1
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)((byte*)pThis + 36))).IsVisible == expected ? 1 : 0;
   }
 
   /// <summary>
