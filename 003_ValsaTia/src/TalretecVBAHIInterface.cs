@@ -254,6 +254,11 @@ namespace ValsaTia
             new HelpModel(m_pTalretecVBAHIRoot);
         }
 
+        unsafe public void OnShowApp()
+        {
+            m_pTalretecVBAHIRoot->ShowApp();
+        }
+
         /// <summary>
         /// Only the protection flag and the password are set. The other five project fields are
         /// passed as empty strings.

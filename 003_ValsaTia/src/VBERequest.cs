@@ -18,6 +18,14 @@ namespace ValsaTia
             m_pTalretecHIRoot = pTalretecHIRoot;
         }
 
+        /// <summary>
+        /// Has the host load the objects of every project's references again.
+        /// </summary>
+        public unsafe void UpdateReferenceObjects()
+        {
+            m_pTalretecHIRoot->UpdateReferenceObjects();
+        }
+
         private void ReleaseUnmanagedResources()
         {
         }

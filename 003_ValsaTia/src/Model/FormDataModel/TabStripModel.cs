@@ -7,10 +7,15 @@ namespace ValsaTia.Model.FormDataModel
     {
         #region Fields
         /// <summary>
-        /// Nothing shown assigns this field, so tabDataLength reads 0 unless something sets it.
+        /// The host control's tab count, read when constructed.
         /// </summary>
         private int m_tabCount = 0;
         #endregion
+
+        public unsafe TabStripModelExtraDatas(TalretecVBAHI.ITalretecVBAHIControl* controlPtr) : base(controlPtr)
+        {
+            m_tabCount = controlPtr->GetTabCount();
+        }
 
         #region Properties
         /// <summary>

@@ -1,0 +1,121 @@
+namespace ValsaTia
+{
+    /// <summary>
+    /// Message ids shared with the IDE page; 0 is the handshake.
+    /// </summary>
+    public enum MSG_ID
+    {
+        VM_INIT_DATA = 1,
+        VM_CLOSED_VBE = 2,
+        VM_ADD_MODULE = 3,
+        VM_USE_MACRO = 4,
+        VM_VBE_SETCHECKPASSWORD = 5,
+        VM_VBE_INSERTSUB = 6,
+        VM_ADD_CONTROL = 7,
+        VM_VBE_PREDEFINED_FUNCTION = 8,
+        VM_VBE_RENDER_WARNING = 9,
+        VM_SET_PROJECT_PROCEDURE = 10,
+        VM_VBE_MAX_LINE_COL = 11,
+        HV_SHOW_APP = 12,
+        VM_SET_PROJECT_PROPERTY = 13,
+        VM_GET_PROJECT_PROPERTY = 14,
+        VM_DEL_MODULE = 15,
+        VM_DEQUEUE_MSG = 16,
+        VM_RENAME = 17,
+        VM_SHOW_SAVE = 18,
+        VM_CODE_INSERT = 19,
+        VM_CODE_DELETE = 20,
+        VM_VBE_SHOW_AUTO = 21,
+        VM_CODE_UPDATE = 22,
+        VM_VBE_COMPILE = 23,
+        VM_VBE_CODE_RESULT = 24,
+        VM_VBE_CODE_SETCHECK = 25,
+        VM_VBE_CODE_SETERROR = 26,
+        VM_VBE_RENDER_LAYOUT = 27,
+        VM_GET_PROPERTYTYPE = 28,
+        VM_VBE_ADDREF_LIST = 29,
+        VM_GET_COPYRIGHT = 30,
+        VM_CODE_GET = 31,
+        VM_CLIP_DATA = 32,
+        VM_CLIP_SET = 33,
+        VM_USE_HELP = 34,
+        VM_ADD_WIDGET = 35,
+        VM_DELETE_WIDGET = 36,
+        VM_USE_MSGBOX = 37,
+        VM_UPDATE_TITLE = 38,
+        HV_GET_PROPERTIES = 39,
+        HV_SET_PROPERTIES = 40,
+        HV_INIT_FORM = 41,
+        HV_LOAD_FORM = 42,
+        HV_ADD_FORM_PROPERTIES = 43,
+        HV_SET_FORM_PROPERTIES = 44,
+        HV_ADD_FORM_CONTROLS = 45,
+        HV_REMOVE_FORM_CONTROLS = 46,
+        HV_GET_FORM_CONTROLS = 47,
+        HV_MOVE_FORM_CONTROLS = 48,
+        HV_COPY_FORM_CONTROLS = 49,
+        HV_CUT_FORM_CONTROLS = 50,
+        HV_PASTE_FORM_CONTROLS = 51,
+        HV_GROUP_FORM_CONTROLS = 52,
+        HV_UNGROUP_FORM_CONTROLS = 53,
+        HV_ADD_CONTROL_TABSTRIP = 54,
+        HV_DEL_CONTROL_TABSTRIP = 55,
+        HV_SWITCH_TABSTRIP = 56,
+        HV_NOTIFY_MOVE = 57,
+        HV_NOTIFY_TAB_MOVE = 58,
+        HV_CHANGE_TABORDER = 59,
+        HV_CHANGE_ZORDER = 60,
+        HV_SEND_BACKWARD = 61,
+        HV_NOTIFY_CHANGEITEM = 62,
+        HV_USE_TOOLS = 63,
+        HV_USE_DEBUG = 64,
+        HV_EXIT_PROCESS = 65,
+        HV_USE_TOOLBOX = 66,
+        HV_ADD_MODULE_FUNC_NAME_LIST = 67,
+        HV_ADD_MODULE_FUNC_INFO = 68,
+        HV_ADD_MODULE_PIC = 69,
+        HV_GET_MACRO_LIST = 70,
+        HV_GET_ARGS_LIST = 71,
+        HV_POST_RENDER_LAYOUT = 72,
+        HV_USE_VISIBLE = 73,
+        HV_USE_UPDATE = 74,
+        HV_GET_MODULE_FUNC_NAME_LIST = 75,
+        HV_GET_MODULE_FUNC_INFO = 76,
+        HV_POST_RELOAD_POPUP = 77,
+        HV_MODULE_ACTIVATE = 78,
+        HV_MODULE_RELOAD = 79,
+        HV_CLICK_CUT = 80,
+        HV_CLICK_COPY = 81,
+        HV_CLICK_PATE = 82,
+        HV_CLICK_SELECTALL = 83,
+        HV_CLICK_ACTIONBAR = 84,
+        HV_CLICK_ACTIONBAR_CLOSE = 85,
+        HV_CLICK_FORMSHAPE = 86,
+        HV_EXIT_ACTIVEX = 87,
+    }
+
+    /// <summary>
+    /// Message box icons, by the values of MessageBoxIcon.
+    /// </summary>
+    public enum MessageBoxTypes
+    {
+        None = 0,
+        Error = 16,
+        Question = 32,
+        Warning = 48,
+        Information = 64,
+    }
+
+    /// <summary>
+    /// Message box buttons, by the values of MessageBoxButtons.
+    /// </summary>
+    public enum MessageBoxButton
+    {
+        OK = 0,
+        OKCancel = 1,
+        AbortRetryIgnore = 2,
+        YesNoCancel = 3,
+        YesNo = 4,
+        RetryCancel = 5,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValsaTia.Model
+{
+    public interface IModel
+    {
+        object Value { get; }
+    }
+}
