@@ -65,13 +65,13 @@ namespace ValsaTia
 
         /// <summary>
         /// Writes a value as JSON. A control's property class gives only the properties it declares,
-        /// protected ones included; other objects give their public properties. Values read from
-        /// properties, lists and dictionaries are disposed once written.
+        /// protected ones included; other objects give their public properties. The value and the
+        /// values read from its properties, lists and dictionaries are disposed once written.
         /// </summary>
         public static string StringType(object value)
         {
             StringBuilder json = new StringBuilder();
-            Write(json, value);
+            WriteAndDispose(json, value);
             return json.ToString();
         }
 

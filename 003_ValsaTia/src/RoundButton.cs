@@ -135,7 +135,7 @@ namespace ValsaTia
         public string ToolTipText
         {
             get { return this.toolTipText; }
-            set { this.toolTipText = value; }
+            set { this.toolTipText = value; this.toolTip.SetToolTip(this, value); }
         }
 
         /// <summary>

@@ -408,9 +408,9 @@ namespace Talretec.GoogleDrive
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             DialogResult = DialogResult.Abort;
-            // Success requires the written file length to equal the reported Drive size. Exported
-            // files have no reported size, so any written file counts.
-            if(!e.Cancelled && System.IO.File.Exists(LocalPath))
+            // Success requires no recorded error and the written file length to equal the reported
+            // Drive size. Exported files have no reported size, so any written file counts.
+            if(!e.Cancelled && string.IsNullOrEmpty(ErrorMessage) && System.IO.File.Exists(LocalPath))
             {
                 FileStream stream = System.IO.File.Open(LocalPath, FileMode.Open);
                 if (stream != null)

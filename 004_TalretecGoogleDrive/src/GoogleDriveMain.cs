@@ -349,6 +349,7 @@ namespace Talretec.GoogleDrive
             if (deleteToken)
                 accessTokenProc.DeleteToken();
 
+            disposed = false;
             Dispose(true);
         }
 

@@ -143,19 +143,19 @@ public struct CHwordCommonTemplateMgr
         byte* recs = files.Length == 0 ? null : (byte*)LowHeap.New((uint)(files.Length * 24));
         for (int i = 0; i < files.Length; i++)
         {
-            string name = Path.GetFileName(files[i]);
+            string path = files[i];
             byte* rec = recs + i * 24;
             char* text = (char*)rec;
-            if (name.Length >= 8)
+            if (path.Length >= 8)
             {
-                text = (char*)LowHeap.New((uint)(name.Length + 1) * 2);
+                text = (char*)LowHeap.New((uint)(path.Length + 1) * 2);
                 *(int*)rec = (int)text;
             }
-            for (int c = 0; c < name.Length; c++)
-                text[c] = name[c];
-            text[name.Length] = '\0';
-            *(int*)(rec + 16) = name.Length;
-            *(int*)(rec + 20) = name.Length >= 8 ? name.Length : 7;
+            for (int c = 0; c < path.Length; c++)
+                text[c] = path[c];
+            text[path.Length] = '\0';
+            *(int*)(rec + 16) = path.Length;
+            *(int*)(rec + 20) = path.Length >= 8 ? path.Length : 7;
         }
         vec[0] = (int)recs;
         vec[1] = vec[2] = (int)(recs + files.Length * 24);

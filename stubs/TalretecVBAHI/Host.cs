@@ -311,15 +311,21 @@ namespace TalretecVBAHI
                 c.Props.Remove("GroupID");
         }
 
+        // Selected controls move as a block: each steps past its next unselected neighbour, walking
+        // from the end they move towards, so none passes another selected one.
         public void ChangeZOrder(string projectId, string formId, int[] ids, int step)
         {
-            foreach (VbaControl c in Controls(projectId, formId, ids))
+            List<VbaControl> moved = Controls(projectId, formId, ids).ToList();
+            foreach (List<VbaControl> list in moved.Select(c => c.Parent.Children).Distinct().ToList())
             {
-                List<VbaControl> list = c.Parent.Children;
-                int i = list.IndexOf(c);
-                if (i + step < 0 || i + step >= list.Count) continue;
-                list[i] = list[i + step];
-                list[i + step] = c;
+                for (int k = 0; k < list.Count; k++)
+                {
+                    int i = step > 0 ? list.Count - 1 - k : k;
+                    VbaControl c = list[i];
+                    if (!moved.Contains(c) || i + step < 0 || i + step >= list.Count || moved.Contains(list[i + step])) continue;
+                    list[i] = list[i + step];
+                    list[i + step] = c;
+                }
             }
         }
 

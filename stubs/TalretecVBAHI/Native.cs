@@ -10,6 +10,9 @@ namespace TalretecVBA
     {
         public ITalretecVBAHIControl* p;
 
+        // The smart pointers made and not yet deleted.
+        public static int Live;
+
         public static implicit operator ITalretecVBAHIControl*(bc v)
         {
             return v.p;
@@ -19,11 +22,13 @@ namespace TalretecVBA
         {
             bc* b = (bc*)LowHeap.New(8);
             b->p = p;
+            Live++;
             return b;
         }
 
         public static void Delete(bc* b)
         {
+            if (b != null) Live--;
             LowHeap.Delete(b);
         }
     }

@@ -197,6 +197,8 @@ namespace HwordAppModule.Tests
                 HwordFrameViewSiteProxy* frameSite = frameView.GetFrameNativeSite();
                 Assert.True(frameSite != null);
                 frameView.Dispose();
+                frameView.Dispose();
+                Assert.True(frameView.GetFrameNativeSite() == null);
             }
         }
 
@@ -289,26 +291,29 @@ namespace HwordAppModule.Tests
         [Fact]
         public void FileTemplatesComeFromTheFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "HwordTemplatesTest");
-            if (Directory.Exists(dir))
-                Directory.Delete(dir, true);
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "a.dot"), "");
-            File.WriteAllText(Path.Combine(dir, "business-letter.dotx"), "");
-            CHwordCommonTemplateMgr.Folder = dir;
+            // A relative folder of one letter keeps "t/a.dot" short enough to sit inline in its record.
+            string cwd = Directory.GetCurrentDirectory(), root = Path.Combine(Path.GetTempPath(), "HwordTemplatesTest");
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+            Directory.CreateDirectory(Path.Combine(root, "t"));
+            Directory.SetCurrentDirectory(root);
+            File.WriteAllText(Path.Combine("t", "a.dot"), "");
+            File.WriteAllText(Path.Combine("t", "business-letter.dotx"), "");
+            CHwordCommonTemplateMgr.Folder = "t";
             using (var templates = new CHwordFileTemplateMgr())
             {
                 Assert.Equal(2, templates.GetItemCount());
-                Assert.Equal("a.dot", templates.GetItemPath(0));
-                Assert.Equal("business-letter.dotx", templates.GetItemPath(1));
+                Assert.Equal(Path.Combine("t", "a.dot"), templates.GetItemPath(0));
+                Assert.Equal(Path.Combine("t", "business-letter.dotx"), templates.GetItemPath(1));
                 Assert.Null(templates.GetItemPath(2));
-                File.WriteAllText(Path.Combine(dir, "c.dot"), "");
+                File.WriteAllText(Path.Combine("t", "c.dot"), "");
                 Assert.True(templates.LoadDownloadContents());
                 Assert.Equal(3, templates.GetItemCount());
-                Directory.Delete(dir, true);
+                Directory.Delete("t", true);
                 Assert.False(templates.LoadDownloadContents());
                 Assert.Equal(0, templates.GetItemCount());
             }
+            Directory.SetCurrentDirectory(cwd);
             using (var draw = new CHwordDrawTemplateMgr())
             {
                 Assert.False(draw.LoadDownloadContents());

@@ -1,4 +1,7 @@
+using System.Reflection;
+using System.Runtime.Serialization;
 using Google.Apis.Auth.OAuth2.Responses;
+using GoogleDriveServer;
 using Microsoft.Win32;
 using Xunit;
 
@@ -69,6 +72,26 @@ namespace Talretec.GoogleDrive.Tests
             Assert.True(reader.UpdateToken());
             Assert.Null(reader.GetToken());
             Assert.False(reader.UpdateToken());
+        }
+
+        // GoogleDriveMain's constructor needs WPF, so its fields are set as OpenGoogleService sets them.
+        [Fact]
+        public void EveryCloseReleasesTheServiceAndSignsOut()
+        {
+            var main = (GoogleDriveMain)FormatterServices.GetUninitializedObject(typeof(GoogleDriveMain));
+            FieldInfo service = typeof(GoogleDriveMain).GetField("driveService", BindingFlags.NonPublic | BindingFlags.Instance);
+            AccessTokenProc tokens = Fresh();
+            tokens.SetToken(Token("signed-in"));
+            typeof(GoogleDriveMain).GetField("accessTokenProc", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, tokens);
+
+            service.SetValue(main, new DriveServer().CreateService());
+            main.Close();
+            Assert.Null(service.GetValue(main));
+            Assert.False(new AccessTokenProc().IsExistRegistedToken());
+
+            service.SetValue(main, new DriveServer().CreateService());
+            main.Close();
+            Assert.Null(service.GetValue(main));
         }
     }
 }

@@ -149,5 +149,29 @@ namespace Talretec.GoogleDrive.Tests
             Assert.False(transfer.Download("?" + noDownload, local + ".new", true));
             File.Delete(local);
         }
+
+        [Fact]
+        public void DownloadAnswersByWhatWasWritten()
+        {
+            Open();
+            string local = Path.GetTempFileName();
+            string doc = server.AddFile("doc", folderA, Define.MimeType_GoogleDocument, new byte[] { 7, 8 });
+            string bin = server.AddFile("b.bin", folderA, "application/octet-stream", new byte[] { 1, 2, 3 });
+            FileTransfer transfer = new FileTransfer(service, current, null);
+            // As in a host's UI thread: the dialog's worker reports back through the message loop, and
+            // the handler lets the dialog go on when its OnLoad cannot load WPF for its title.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+            System.Threading.ThreadExceptionEventHandler ignore = (s, e) => { };
+            System.Windows.Forms.Application.ThreadException += ignore;
+
+            Assert.False(transfer.Download("?" + folderB, local, true));
+            Assert.True(transfer.Download("?" + doc, local, true));
+            Assert.Equal(new byte[] { 7, 8 }, File.ReadAllBytes(local + ".docx"));
+            Assert.True(transfer.Download("?" + bin, local, true));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(local));
+            System.Windows.Forms.Application.ThreadException -= ignore;
+            File.Delete(local);
+            File.Delete(local + ".docx");
+        }
     }
 }

@@ -71,6 +71,11 @@ namespace ValsaTia.Tests
 
     class Button : DoubleButton
     {
+        public string Tip
+        {
+            get { return ((ToolTip)typeof(RoundButton).GetField("toolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(this)).GetToolTip(this); }
+        }
+
         public void Mouse(string what, MouseButtons button = MouseButtons.Left, int x = 1)
         {
             MouseEventArgs e = new MouseEventArgs(button, 1, x, 1, 0);
@@ -234,10 +239,12 @@ namespace ValsaTia.Tests
         {
             using (Ide ide = new Ide())
             {
+                int held = TalretecVBA.bc.Live;
                 var label = ide.Send(MSG_ID.HV_ADD_FORM_CONTROLS, "{\"Left\":6,\"Top\":8,\"Width\":72,\"Height\":24}", Ide.P, Ide.F, "lblName", "0", "FDLabel");
                 Assert.Equal("FDLabel", ((Dictionary<string, object>)label)["type"]);
                 Assert.Equal(8, Ide.Properties(label)["Top"]);
                 Assert.Equal("lblName", Ide.Properties(ide.Send(MSG_ID.HV_GET_FORM_CONTROLS, null, Ide.P, Ide.F, "1"))["Name"]);
+                Assert.Equal(held, TalretecVBA.bc.Live);
                 int frame = ide.Add("FDFrame");
                 ide.Add("FDImage", frame);
                 var form = (Dictionary<string, object>)ide.Send(MSG_ID.HV_LOAD_FORM, null, Ide.P, Ide.F);
@@ -319,12 +326,16 @@ namespace ValsaTia.Tests
         {
             using (Ide ide = new Ide())
             {
-                ide.Add("FDLabel"); ide.Add("FDLabel"); ide.Add("FDLabel");
+                ide.Add("FDLabel"); ide.Add("FDLabel"); ide.Add("FDLabel"); ide.Add("FDLabel");
                 Func<string> order = () => string.Join(",", ide.Control(0).Children.Select(c => c.Id));
                 ide.Send(MSG_ID.HV_CHANGE_ZORDER, "{\"controls\":[\"1\"]}", Ide.P, Ide.F);
-                Assert.Equal("2,1,3", order());
-                ide.Send(MSG_ID.HV_SEND_BACKWARD, "{\"controls\":[\"3\"]}", Ide.P, Ide.F);
-                Assert.Equal("2,3,1", order());
+                Assert.Equal("2,1,3,4", order());
+                ide.Send(MSG_ID.HV_CHANGE_ZORDER, "{\"controls\":[\"1\",\"3\"]}", Ide.P, Ide.F);
+                Assert.Equal("2,4,1,3", order());
+                ide.Send(MSG_ID.HV_SEND_BACKWARD, "{\"controls\":[\"4\",\"2\"]}", Ide.P, Ide.F);
+                Assert.Equal("2,4,1,3", order());
+                ide.Send(MSG_ID.HV_SEND_BACKWARD, "{\"controls\":[\"3\",\"1\"]}", Ide.P, Ide.F);
+                Assert.Equal("2,1,3,4", order());
                 ide.Send(MSG_ID.HV_CHANGE_TABORDER, "{\"originIndex\":[2,0,1]}", Ide.P, Ide.F, "0");
                 Assert.Equal(new object[] { 1, 2, 0 }, new[] { 1, 2, 3 }.Select(id => ide.Control(id).Props["TabIndex"]));
             }
@@ -376,6 +387,7 @@ namespace ValsaTia.Tests
                 button.MaxToolTipText = "Maximize"; button.RestoreToolTipText = "Restore";
                 button.LastWindowState = FormWindowState.Maximized;
                 Assert.Equal("Restore", button.ToolTipText);
+                Assert.Equal("Restore", button.Tip);
                 Assert.Same(restore, button.BackgroundImage);
                 button.LastWindowState = FormWindowState.Normal;
                 Assert.Same(max, button.BackgroundImage);

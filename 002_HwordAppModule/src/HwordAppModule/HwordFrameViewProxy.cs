@@ -27,13 +27,13 @@ namespace HwordAppModule
         }
         private unsafe void disposeManaged()
         {
-            // The site is destructed and then freed. The field is not cleared, so it still holds
-            // the old address afterwards.
+            // The site is destructed and then freed, and the field is cleared.
             HwordFrameViewSiteProxy* siteInNative = m_NativeSite;
             if (siteInNative != null)
             {
                 siteInNative->Site_dtor();
                 NativeModule.Delete((void*)siteInNative, 8u);
+                m_NativeSite = null;
             }
         }
         unsafe public HwordFrameViewSiteProxy* GetFrameNativeSite()
