@@ -190,9 +190,9 @@ namespace ValsaTia
                     }; break;
                 case MSG_ID.VM_GET_COPYRIGHT     : { output = JsonConvert.StringType(m_VBAHIInterface.GetCopyright()); }; break;
                 case MSG_ID.VM_CODE_GET          : { output = JsonConvert.StringType(m_VBAHIInterface.GetSourceCode(message.args[0], message.args[1])); }; break;
-                case MSG_ID.VM_CLIP_DATA         : { output = JsonConvert.StringType(m_VBAHIInterface.GetClipboardData()); }; break;
-                // Called directly on the request thread rather than through Invoke.
-                case MSG_ID.VM_CLIP_SET          : { Clipboard.SetText(message.args[0]); }; break;
+                // The clipboard is read and written on the form's thread, through Invoke.
+                case MSG_ID.VM_CLIP_DATA         : { output = (string)m_IdeForm.Invoke(new Func<object, string>(JsonConvert.StringType), new object[] { m_VBAHIInterface.GetClipboardData() }); }; break;
+                case MSG_ID.VM_CLIP_SET          : { m_IdeForm.Invoke(new Action<string>(Clipboard.SetText), new object[] { message.args[0] }); }; break;
                 case MSG_ID.VM_USE_HELP          : { m_VBAHIInterface.OnHelp(); }; break;
                 case MSG_ID.VM_ADD_WIDGET        : {  }; break;
                 case MSG_ID.VM_DELETE_WIDGET     : {  }; break;

@@ -301,6 +301,8 @@ namespace ValsaTia
                             path.AddArc(rect.X, y + rect.Height - 1, this.CornerRadius, this.CornerRadius, 90, 90);
                             path.CloseAllFigures();
                             e.Graphics.DrawPath(pen, path);
+                            path.Dispose();
+                            pen.Dispose();
                             break;
                     }
 
@@ -415,7 +417,7 @@ namespace ValsaTia
             {
                 // Working on a copy of the current image means each state change recolours the
                 // previous result. This is lossless because only the alpha test decides which
-                // pixels get repainted.
+                // pixels get repainted, and a repainted pixel keeps an alpha of at least 1.
                 image = new Bitmap(this.BackgroundImage);
 
                 for (int x = 0, u = image.Width; x < u; x++)
@@ -427,7 +429,7 @@ namespace ValsaTia
                         // alpha, so anti-aliased edges lose their partial transparency. The loop
                         // costs one GetPixel per pixel, which adds up on large images.
                         if (pixel.A != 0)
-                            image.SetPixel(x, y, color);
+                            image.SetPixel(x, y, Color.FromArgb(Math.Max((int)color.A, 1), color));
                     }
                 }
             }

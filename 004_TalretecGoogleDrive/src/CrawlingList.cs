@@ -120,7 +120,7 @@ namespace Talretec.GoogleDrive
                     path = path.Substring(1);
                 }
 
-                if (path.LastIndexOf("/") == path.Length - 1)
+                if (path.EndsWith("/"))
                 {
                     path = path.Remove(path.Length - 1);
                 }
@@ -181,6 +181,11 @@ namespace Talretec.GoogleDrive
                     foreach (File searchFileItem in searchFilelist.Files)
                     {
                         bool exit = false;
+                        // A folder shared with the user may come without parents; it matches no level.
+                        if (searchFileItem.Parents == null)
+                        {
+                            continue;
+                        }
                         foreach (string parentsId in searchFileItem.Parents)
                         {
                             foreach (string beforeId in beforeList)
@@ -257,8 +262,8 @@ namespace Talretec.GoogleDrive
                         {
                             reverseList.Add(item);
                             // Only the first parent is followed, so a folder with several parents
-                            // gets one path.
-                            id = item.Parents[0];
+                            // gets one path; one without parents ends the walk there.
+                            id = item.Parents == null ? Define.RootFileId : item.Parents[0];
                             found = true;
                             break;
                         }

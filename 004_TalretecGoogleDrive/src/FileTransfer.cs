@@ -65,6 +65,7 @@ namespace Talretec.GoogleDrive
                 }
                 catch (System.Exception)
                 {
+                    return false;
                 }
             }
 
@@ -148,6 +149,8 @@ namespace Talretec.GoogleDrive
                 dialogResult = dlg.ShowDialog();
             }
 
+            dlg.Dispose();
+
             // The temporary copy is deleted whatever the dialog result.
             if (localFileInfo != null)
             {
@@ -223,7 +226,7 @@ namespace Talretec.GoogleDrive
             }
 
             // Check path
-            Directory.CreateDirectory(Path.GetDirectoryName(localPath));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(localPath)));
 
             // Show Progress
             FileTransferDlg dlg = new FileTransferDlg(driveService, FileTransferDlg.TransType.Download, stringManager);
@@ -242,6 +245,7 @@ namespace Talretec.GoogleDrive
             {
                 dialogResult = dlg.ShowDialog();
             }
+            dlg.Dispose();
 
             // Check each result
             if (dialogResult != DialogResult.OK)

@@ -195,8 +195,8 @@ namespace Talretec.GoogleDrive
 
         private void worker_RunWorkerUploadCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Success is judged only by whether a file body came back from Drive.
-            if (FileData == null || e.Cancelled)
+            // Success needs a file body back from Drive and a worker that ended without an error.
+            if (FileData == null || e.Cancelled || e.Error != null)
             {
                 DialogResult = DialogResult.Abort;
             }
@@ -269,8 +269,9 @@ namespace Talretec.GoogleDrive
                     {
                         downloadGetRequest.Download(downloadStream);
                     }
-                    catch (System.Exception)
+                    catch (System.Exception exception)
                     {
+                        ErrorMessage = exception.ToString();
                     }
 
                     downloadStream.Close();
@@ -340,8 +341,9 @@ namespace Talretec.GoogleDrive
             {
                 downloadExportRequest.Download(downloadStream);
             }
-            catch (System.Exception)
+            catch (System.Exception exception)
             {
+                ErrorMessage = exception.ToString();
             }
 
             downloadStream.Close();
@@ -402,6 +404,8 @@ namespace Talretec.GoogleDrive
             RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(ext);
             if (regKey != null && regKey.GetValue("Content Type") != null)
                 mimeType = regKey.GetValue("Content Type").ToString();
+            if (regKey != null)
+                regKey.Close();
             return mimeType;
         }
 

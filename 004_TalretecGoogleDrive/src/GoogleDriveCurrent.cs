@@ -92,7 +92,7 @@ namespace Talretec.GoogleDrive
 					Console.WriteLine(e.Message);
 				}
 				
-				if(item != null && item.Parents != null)
+				if(item != null && item.Parents != null && crawlingList != null)
 				{
 					// An item with an empty parent list is treated as a child of the root.
 					string itemParentId = item.Parents.Count == 0 ? Define.RootFileId : item.Parents[0];

@@ -84,6 +84,7 @@ namespace Talretec.GoogleDrive
         // Public implementation of Dispose pattern callable by consumers.
         public void Dispose()
         {
+            AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(MyResolveEventHandler);
             Dispose(true);
         }
 
@@ -643,7 +644,8 @@ namespace Talretec.GoogleDrive
         private Assembly MyResolveEventHandler(Object sender, ResolveEventArgs args)
         {
             Assembly assembly = null;
-            string assemblyShortName = args.Name.Substring(0, args.Name.IndexOf(","));
+            int nameEnd = args.Name.IndexOf(",");
+            string assemblyShortName = nameEnd < 0 ? args.Name : args.Name.Substring(0, nameEnd);
             string startupPath;
 
             startupPath = System.Windows.Forms.Application.StartupPath;

@@ -95,6 +95,7 @@ namespace HwpAppModule.Tests
             d.Dispose();
             d.Dispose();
             Assert.Equal(1, engineDoc->m_cRef);
+            Assert.True(d.GetNative() == null);
         }
 
         [Fact]

@@ -123,6 +123,7 @@ namespace HwpAppModule.Tests
             context._clean_up_list.AddLast(holder);
             context._clean_up_list.AddLast("not disposable");
             context.Dispose();
+            context.Dispose();
         }
     }
 }

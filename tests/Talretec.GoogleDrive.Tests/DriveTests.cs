@@ -45,6 +45,7 @@ namespace Talretec.GoogleDrive.Tests
             Assert.Null(current.SetCurrentPath(@"C:\A"));
             Assert.Equal("/", current.SetCurrentPath("/").GetPath());
             Assert.Equal(Define.RootFileId, current.GetID());
+            Assert.Null(new GoogleDriveCurrent(service).SetCurrentPath("?" + folderA));
         }
 
         [Fact]
@@ -103,6 +104,8 @@ namespace Talretec.GoogleDrive.Tests
             string dup2 = server.AddFolder("Dup");
             server.AddFolder("X", dup2);
             server.AddFolder("Dup", folderA);
+            string shared = server.AddFolder("B");
+            server.Find(shared).Parents.Clear();
             Open();
 
             Assert.Equal(new[] { dup1, dup2 }, crawling.SearchFolderId("/Dup/", 0).Select(f => f.Id).OrderBy(id => id));
@@ -110,6 +113,8 @@ namespace Talretec.GoogleDrive.Tests
             Assert.Empty(crawling.SearchFolderId("/B", 0));
             Assert.Equal("/A/B", crawling.GetPath(folderB));
             Assert.Equal("/", crawling.GetPath("unknown"));
+            Assert.Equal("/B", crawling.GetPath(shared));
+            Assert.Empty(crawling.SearchFolderId("/", 0));
 
             Assert.Equal("/Dup/X", current.SetCurrentPath("/Dup/X").GetPath());
         }
@@ -151,7 +156,7 @@ namespace Talretec.GoogleDrive.Tests
         }
 
         [Fact]
-        public void DownloadAnswersByWhatWasWritten()
+        public void TransferAnswersByWhatWasDone()
         {
             Open();
             string local = Path.GetTempFileName();
@@ -169,6 +174,15 @@ namespace Talretec.GoogleDrive.Tests
             Assert.Equal(new byte[] { 7, 8 }, File.ReadAllBytes(local + ".docx"));
             Assert.True(transfer.Download("?" + bin, local, true));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(local));
+            string directory = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(local));
+            Assert.True(transfer.Download("?" + bin, Path.GetFileName(local), true));
+            Directory.SetCurrentDirectory(directory);
+
+            Assert.False(transfer.Upload(local, "?missing", "/A/x", true));
+            Assert.DoesNotContain(server.Items, i => i.Name == "x");
+            var update = new FileTransferDlg(service, FileTransferDlg.TransType.Upload, null) { FileData = new Google.Apis.Drive.v3.Data.File { Id = bin }, LocalPath = local + ".gone", Filename = "b.bin" };
+            Assert.Equal(System.Windows.Forms.DialogResult.Abort, update.ShowDialog());
             System.Windows.Forms.Application.ThreadException -= ignore;
             File.Delete(local);
             File.Delete(local + ".docx");

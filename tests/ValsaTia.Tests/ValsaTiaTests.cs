@@ -391,6 +391,13 @@ namespace ValsaTia.Tests
                 Assert.Same(restore, button.BackgroundImage);
                 button.LastWindowState = FormWindowState.Normal;
                 Assert.Same(max, button.BackgroundImage);
+
+                ((Bitmap)max).SetPixel(0, 0, Color.Black);
+                button.NormalImageColor = Color.Green;
+                button.Opacity = 0;
+                button.Opacity = 255;
+                Assert.Equal(Color.FromArgb(255, Color.Green).ToArgb(), ((Bitmap)button.BackgroundImage).GetPixel(0, 0).ToArgb());
+                Assert.Equal(0, ((Bitmap)button.BackgroundImage).GetPixel(1, 1).A);
             }
         }
     }

@@ -29,9 +29,10 @@ public partial class HwpAppDocProxy : IDisposable
 
     private unsafe void Finalize_native()
     {
-        // The native document is released before the engine document proxy is disposed; the engine
-        // proxy field is then cleared so a second call does not dispose it again.
+        // The native document is released before the engine document proxy is disposed; both
+        // fields are then cleared so a second call does not release them again.
         TalretecFoundationModule.ModuleSupport.Ptr_free(m_Native);
+        m_Native = null;
 
         if (m_EngineDoc != null) {
             m_EngineDoc.Dispose();

@@ -459,6 +459,12 @@ namespace HwordAppModule
                 Module1.delete((void*)tmp, 8u);
                 m_NativeSite = null;
             }
+
+            if (m_ClipboardSites != null)
+            {
+                Module1.delete((void*)m_ClipboardSites, 12u);
+                m_ClipboardSites = null;
+            }
         }
 
         public void ClearMemory()

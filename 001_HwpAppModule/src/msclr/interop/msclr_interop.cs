@@ -56,13 +56,13 @@ namespace msclr.interop
 		private static extern unsafe void free(void* _Block);
 
         unsafe void Finalize()
-			{ free(_ptr);
+			{ free(_ptr); _ptr = null;
 		}
     /// <summary>
     /// Both branches end in the same free call, so the buffer is released once whichever path runs.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose(bool A_0)				{ if (A_0) { free(_ptr);		} else { Finalize();	}} 
+    protected virtual unsafe void Dispose(bool A_0)				{ if (A_0) { free(_ptr); _ptr = null;	} else { Finalize();	}} 
                 
     public void Dispose() 		{ Dispose(true); GC.SuppressFinalize( this);}
     }
@@ -87,6 +87,7 @@ namespace msclr.interop
 			if (_ip != IntPtr.Zero) 
 			{ 
 				Marshal.FreeHGlobal(_ip);
+				_ip = IntPtr.Zero;
 			}
 		}
 		

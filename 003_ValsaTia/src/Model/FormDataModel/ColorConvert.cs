@@ -97,7 +97,7 @@ namespace ValsaTia.Model.FormDataModel
                         retColor = SystemColors.ControlDarkDark;
                         break;
                     case 22:
-                        retColor = SystemColors.ControlDark;
+                        retColor = SystemColors.ControlLight;
                         break;
                     case 23:
                         retColor = SystemColors.InfoText;
