@@ -62,7 +62,7 @@ namespace msclr.interop
     /// Both branches end in the same free call, so the buffer is released once whichever path runs.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose(bool A_0)				{ if (A_0) { free(_ptr); _ptr = null;	} else { Finalize();	}} 
+    protected virtual unsafe void Dispose(bool A_0)				{ if (A_0) { Finalize();		} else { Finalize();	}} 
                 
     public void Dispose() 		{ Dispose(true); GC.SuppressFinalize( this);}
     }
