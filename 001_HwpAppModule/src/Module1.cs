@@ -167,14 +167,14 @@ internal partial class Module1
     return null;
   }
 
-  internal static unsafe uint ReadEmbdPickerId(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis)
+  internal static unsafe uint AddRefEmbdPicker(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis)
   {
     // The interface sub-object keeps its outer object at offset 4, and the reference count change
     // is forwarded there. The return value is the new count from the outer object.
     return ExternalAddRef(*(int*)((byte*)pThis + 4));
   }
 
-  internal static unsafe uint ReadEmbdPickerKind(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis)
+  internal static unsafe uint ReleaseEmbdPicker(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis)
   {
     // Forwards the release to the outer object at offset 4. After the final release, neither pThis
     // nor the outer object may be touched again.
@@ -295,12 +295,12 @@ internal partial class Module1
     return null;
   }
 
-  internal static unsafe uint ReadColorPickerId(CHwpFrameColorPicker.XFrameColorPicker* pThis)
+  internal static unsafe uint AddRefColorPicker(CHwpFrameColorPicker.XFrameColorPicker* pThis)
   {
     return ExternalAddRef(*(int*)((byte*)pThis + 4));
   }
 
-  internal static unsafe uint ReadColorPickerKind(CHwpFrameColorPicker.XFrameColorPicker* pThis)
+  internal static unsafe uint ReleaseColorPicker(CHwpFrameColorPicker.XFrameColorPicker* pThis)
   {
     return ExternalRelease(*(int*)((byte*)pThis + 4));
   }
@@ -409,12 +409,12 @@ internal partial class Module1
     return null;
   }
 
-  internal static unsafe uint ReadSliderId(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
+  internal static unsafe uint AddRefSlider(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
   {
     return ExternalAddRef(*(int*)((byte*)pThis + 4));
   }
 
-  internal static unsafe uint ReadSliderKind(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
+  internal static unsafe uint ReleaseSlider(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
   {
     return ExternalRelease(*(int*)((byte*)pThis + 4));
   }
@@ -809,12 +809,12 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe uint ReadComboBoxId(CHwpFrameComboBox.XFrameComboBox* pThis)
+  internal static unsafe uint AddRefComboBox(CHwpFrameComboBox.XFrameComboBox* pThis)
   {
     return ExternalAddRef(*(int*)((byte*)pThis + 4));
   }
 
-  internal static unsafe uint ReadComboBoxKind(CHwpFrameComboBox.XFrameComboBox* pThis)
+  internal static unsafe uint ReleaseComboBox(CHwpFrameComboBox.XFrameComboBox* pThis)
   {
     return ExternalRelease(*(int*)((byte*)pThis + 4));
   }

@@ -141,7 +141,7 @@ unsafe class Program
         var combo = new Talretec.Foundation.UI.ComboBox();
         combo.Items.AddRange(new[] { "Batang", "Dotum", "Gulim" });
         CHwpFrameComboBox* cb = Module1.NewUIObject<CHwpFrameComboBox>(combo, 36);
-        Show("combo AddRef/Release", Module1.ReadComboBoxId(&cb->m_xFrameComboBox) + " " + Module1.ReadComboBoxKind(&cb->m_xFrameComboBox));
+        Show("combo AddRef/Release", Module1.AddRefComboBox(&cb->m_xFrameComboBox) + " " + Module1.ReleaseComboBox(&cb->m_xFrameComboBox));
         _GUID unknown = new _GUID { Data4 = 0x46000000000000C0UL }, other = new _GUID { Data1 = 1 };
         void* obj;
         Show("combo QueryInterface IUnknown/other", Module1.QueryComboBoxInterface(&cb->m_xFrameComboBox, &unknown, &obj).ToString("x")

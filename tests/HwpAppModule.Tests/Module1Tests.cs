@@ -21,8 +21,8 @@ namespace HwpAppModule.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => Module1.RemoveComboBoxItem(cb, 9));
             Module1.SetComboBoxEnabled(cb, 2);
             Assert.Equal(0, Module1.IsComboBoxEnabled(cb));
-            Assert.Equal(2u, Module1.ReadComboBoxId(&cb->m_xFrameComboBox));
-            Assert.Equal(1u, Module1.ReadComboBoxKind(&cb->m_xFrameComboBox));
+            Assert.Equal(2u, Module1.AddRefComboBox(&cb->m_xFrameComboBox));
+            Assert.Equal(1u, Module1.ReleaseComboBox(&cb->m_xFrameComboBox));
         }
 
         [Fact]
