@@ -2,11 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 
 internal struct NativeHandleSlot { public int handle; }
-internal struct NativeRefCount { public int handle; }
-internal struct NativeWeakRef { public int handle; }
-internal struct NativeHandleBox { public int handle; }
-internal struct NativeListNode { public int handle; }
-internal struct NativeTreeNode { public int handle; }
+internal struct ColorPickerSlot { public int handle; }
+internal struct ColorButtonSlot { public int handle; }
+internal struct SliderSlot { public int handle; }
+internal struct ComboBoxSlot { public int handle; }
+internal struct FontComboBoxSlot { public int handle; }
 internal struct StringSlot { public int handle; }
 internal struct TextableSlot { public int handle; }
 internal struct DataSlot { public int handle; }
@@ -31,7 +31,7 @@ internal struct CHwpFrameEmbdColorPicker
 {
   [FieldOffset(0)] public CCmdTarget m_target;
   [FieldOffset(8)] public XFrameEmbdColorPicker m_xFrameEmbdColorPicker;
-  [FieldOffset(36)] public NativeRefCount m_picker;
+  [FieldOffset(36)] public ColorPickerSlot m_picker;
   [FieldOffset(44)] public CTalretecColor m_color;
 
   internal struct XFrameEmbdColorPicker { public int m_vtbl; public int m_pThis; }
@@ -42,7 +42,7 @@ internal struct CHwpFrameColorPicker
 {
   [FieldOffset(0)] public CCmdTarget m_target;
   [FieldOffset(8)] public XFrameColorPicker m_xFrameColorPicker;
-  [FieldOffset(36)] public NativeWeakRef m_button;
+  [FieldOffset(36)] public ColorButtonSlot m_button;
   [FieldOffset(44)] public CTalretecColor m_color;
 
   internal struct XFrameColorPicker { public int m_vtbl; public int m_pThis; }
@@ -53,7 +53,7 @@ internal struct CHwpFrameEmbdColorPickerSlider
 {
   [FieldOffset(0)] public CCmdTarget m_target;
   [FieldOffset(8)] public XFrameEmbdColorPickerSlider m_xFrameEmbdColorPickerSlider;
-  [FieldOffset(36)] public NativeHandleBox m_slider;
+  [FieldOffset(36)] public SliderSlot m_slider;
   [FieldOffset(44)] public CTalretecColor m_color;
 
   internal struct XFrameEmbdColorPickerSlider { public int m_vtbl; public int m_pThis; }
@@ -64,7 +64,7 @@ internal struct CHwpFrameComboBox
 {
   [FieldOffset(0)] public CCmdTarget m_target;
   [FieldOffset(8)] public XFrameComboBox m_xFrameComboBox;
-  [FieldOffset(36)] public NativeListNode m_comboBox;
+  [FieldOffset(36)] public ComboBoxSlot m_comboBox;
 
   internal struct XFrameComboBox { public int m_vtbl; public int m_pThis; }
 }
@@ -74,7 +74,7 @@ internal struct CHwpFrameFontComboBox
 {
   [FieldOffset(0)] public CCmdTarget m_target;
   [FieldOffset(8)] public XFrameFontComboBox m_xFrameFontComboBox;
-  [FieldOffset(48)] public NativeTreeNode m_fontComboBox;
+  [FieldOffset(48)] public FontComboBoxSlot m_fontComboBox;
 
   internal struct XFrameFontComboBox { public int m_vtbl; public int m_pThis; }
 }
@@ -131,12 +131,12 @@ internal partial class Module1
     color->SetColorValue(value);
   }
 
-  internal static unsafe Talretec.Foundation.UI.ComboBox GetComboBoxControl(NativeListNode* slot)
+  internal static unsafe Talretec.Foundation.UI.ComboBox GetComboBoxControl(ComboBoxSlot* slot)
   {
     return (Talretec.Foundation.UI.ComboBox)GCHandle.FromIntPtr((IntPtr)(*(int*)slot)).Target;
   }
 
-  internal static unsafe Talretec.Office.UI.FontComboBox GetFontComboBoxControl(NativeTreeNode* slot)
+  internal static unsafe Talretec.Office.UI.FontComboBox GetFontComboBoxControl(FontComboBoxSlot* slot)
   {
     return (Talretec.Office.UI.FontComboBox)GCHandle.FromIntPtr((IntPtr)(*(int*)slot)).Target;
   }

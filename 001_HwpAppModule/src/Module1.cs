@@ -210,7 +210,7 @@ internal partial class Module1
     impl = *(int*)((byte*)pThis + 4);
     // Only exactly 1 turns the control on. Any other nonzero value, such as 2 or -1, disables it.
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetColorPickerObject((NativeRefCount*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetColorPickerObject((ColorPickerSlot*)(impl + 36))).IsEnabled = enabled != 0;
   }
 
   internal static unsafe void SetEmbdPickerReserved(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis, int bShow)
@@ -331,7 +331,7 @@ internal partial class Module1
     byte enabled;
     impl = *(int*)((byte*)pThis + 4);
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Widgets.Button)GetColorButtonObject((NativeWeakRef*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Widgets.Button)GetColorButtonObject((ColorButtonSlot*)(impl + 36))).IsEnabled = enabled != 0;
   }
 
   internal static unsafe void SetColorPickerReserved(CHwpFrameColorPicker.XFrameColorPicker* pThis, int bShow)
@@ -445,7 +445,7 @@ internal partial class Module1
     byte enabled;
     impl = *(int*)((byte*)pThis + 4);
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)(impl + 36))).IsEnabled = enabled != 0;
   }
 
   internal static unsafe void SetSliderReserved(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int bShow)
@@ -494,7 +494,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int SetSliderValue(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int value)
   {
-    GetSliderObject((NativeHandleBox*)(*(int*)((byte*)pThis + 4) + 36)).Cur = (double)value;
+    GetSliderObject((SliderSlot*)(*(int*)((byte*)pThis + 4) + 36)).Cur = (double)value;
     return 1;
   }
 
@@ -509,7 +509,7 @@ internal partial class Module1
     byte enabled;
     impl = *(int*)((byte*)pThis + 4);
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)(impl + 36))).IsVisible = enabled != 0;
+    ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)(impl + 36))).IsVisible = enabled != 0;
   }
 
   internal static unsafe int GetSliderVisible(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
@@ -542,7 +542,7 @@ internal partial class Module1
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Views.View)GetColorPickerObject((NativeRefCount*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
   }
 
   /// <summary>
@@ -568,11 +568,11 @@ internal partial class Module1
       mediaColor.R = (byte)colorRef;
       mediaColor.G = (byte)((ushort)colorRef >> 8);
       mediaColor.B = (byte)(colorRef >> 16);
-      GetColorPickerObject((NativeRefCount*)((byte*)pThis + 36)).CurrentColor = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
+      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
     }
     else
     {
-      GetColorPickerObject((NativeRefCount*)((byte*)pThis + 36)).CurrentColor = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = (Talretec.Controls.Widgets.ColorInfo)null;
     }
   }
 
@@ -591,11 +591,11 @@ internal partial class Module1
       mediaColor.R = (byte)color;
       mediaColor.G = (byte)((ushort)color >> 8);
       mediaColor.B = (byte)(color >> 16);
-      GetColorPickerObject((NativeRefCount*)((byte*)pThis + 36)).CurrentColor = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
+      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
     }
     else
     {
-      GetColorPickerObject((NativeRefCount*)((byte*)pThis + 36)).CurrentColor = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = (Talretec.Controls.Widgets.ColorInfo)null;
     }
   }
 
@@ -603,7 +603,7 @@ internal partial class Module1
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Widgets.Button)GetColorButtonObject((NativeWeakRef*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Widgets.Button)GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
   }
 
   /// <summary>
@@ -623,11 +623,11 @@ internal partial class Module1
       mediaColor.R = (byte)colorRef;
       mediaColor.G = (byte)((ushort)colorRef >> 8);
       mediaColor.B = (byte)(colorRef >> 16);
-      GetColorButtonObject((NativeWeakRef*)((byte*)pThis + 36)).ColorInfo = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
+      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
     }
     else
     {
-      GetColorButtonObject((NativeWeakRef*)((byte*)pThis + 36)).ColorInfo = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = (Talretec.Controls.Widgets.ColorInfo)null;
     }
   }
 
@@ -646,11 +646,11 @@ internal partial class Module1
       mediaColor.R = (byte)color;
       mediaColor.G = (byte)((ushort)color >> 8);
       mediaColor.B = (byte)(color >> 16);
-      GetColorButtonObject((NativeWeakRef*)((byte*)pThis + 36)).ColorInfo = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
+      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = new Talretec.Controls.Widgets.ColorInfo(mediaColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
     }
     else
     {
-      GetColorButtonObject((NativeWeakRef*)((byte*)pThis + 36)).ColorInfo = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = (Talretec.Controls.Widgets.ColorInfo)null;
     }
   }
 
@@ -658,14 +658,14 @@ internal partial class Module1
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
   }
 
   internal static unsafe int IsSliderViewVisible(CHwpFrameEmbdColorPickerSlider* pThis)
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Views.View)GetSliderObject((NativeHandleBox*)((byte*)pThis + 36))).IsVisible == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)((byte*)pThis + 36))).IsVisible == expected ? 1 : 0;
   }
 
   /// <summary>
@@ -673,7 +673,7 @@ internal partial class Module1
   /// or zeroed slot cannot be read this way.
   /// </summary>
   [System.Security.SecuritySafeCritical()]
-  internal static unsafe Talretec.Controls.Widgets.Slider GetSliderObject(NativeHandleBox* slot)
+  internal static unsafe Talretec.Controls.Widgets.Slider GetSliderObject(SliderSlot* slot)
   {
     IntPtr handlePtr;
     GCHandle handle;
@@ -684,7 +684,7 @@ internal partial class Module1
 
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Security.SecurityCritical()]
-  internal static unsafe void FreeSliderSlot(NativeHandleBox* slot)
+  internal static unsafe void FreeSliderSlot(SliderSlot* slot)
   {
     IntPtr handlePtr;
     GCHandle handle;
@@ -695,7 +695,7 @@ internal partial class Module1
   }
 
   [System.Runtime.CompilerServices.SpecialName()]
-  internal static unsafe NativeHandleBox* AssignSliderSlot(NativeHandleBox* slot, NativeHandleBox* source)
+  internal static unsafe SliderSlot* AssignSliderSlot(SliderSlot* slot, SliderSlot* source)
   {
     IntPtr sourcePtr;
     IntPtr newPtr;
@@ -708,7 +708,7 @@ internal partial class Module1
   }
 
   [System.Security.SecuritySafeCritical()]
-  internal static unsafe Talretec.Controls.Widgets.ColorButton GetColorButtonObject(NativeWeakRef* slot)
+  internal static unsafe Talretec.Controls.Widgets.ColorButton GetColorButtonObject(ColorButtonSlot* slot)
   {
     IntPtr handlePtr;
     GCHandle handle;
@@ -719,7 +719,7 @@ internal partial class Module1
 
   [System.Security.SecurityCritical()]
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe void FreeColorButtonSlot(NativeWeakRef* slot)
+  internal static unsafe void FreeColorButtonSlot(ColorButtonSlot* slot)
   {
     IntPtr handlePtr;
     GCHandle handle;
@@ -730,7 +730,7 @@ internal partial class Module1
   }
 
   [System.Runtime.CompilerServices.SpecialName()]
-  internal static unsafe NativeWeakRef* AssignColorButtonSlot(NativeWeakRef* slot, NativeWeakRef* source)
+  internal static unsafe ColorButtonSlot* AssignColorButtonSlot(ColorButtonSlot* slot, ColorButtonSlot* source)
   {
     IntPtr sourcePtr;
     IntPtr newPtr;
@@ -743,7 +743,7 @@ internal partial class Module1
   }
 
   [System.Security.SecuritySafeCritical()]
-  internal static unsafe Talretec.Controls.Widgets.ColorPicker GetColorPickerObject(NativeRefCount* slot)
+  internal static unsafe Talretec.Controls.Widgets.ColorPicker GetColorPickerObject(ColorPickerSlot* slot)
   {
     IntPtr handlePtr;
     GCHandle handle;
@@ -754,7 +754,7 @@ internal partial class Module1
 
   [System.Security.SecurityCritical()]
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe void FreeColorPickerSlot(NativeRefCount* slot)
+  internal static unsafe void FreeColorPickerSlot(ColorPickerSlot* slot)
   {
     IntPtr handlePtr;
     GCHandle handle;
@@ -765,7 +765,7 @@ internal partial class Module1
   }
 
   [System.Runtime.CompilerServices.SpecialName()]
-  internal static unsafe NativeRefCount* AssignColorPickerSlot(NativeRefCount* slot, NativeRefCount* source)
+  internal static unsafe ColorPickerSlot* AssignColorPickerSlot(ColorPickerSlot* slot, ColorPickerSlot* source)
   {
     IntPtr sourcePtr;
     IntPtr newPtr;
@@ -864,12 +864,12 @@ internal partial class Module1
 
   internal static unsafe int GetComboBoxItemCount(CHwpFrameComboBox* pThis)
   {
-    return GetComboBoxControl((NativeListNode*)((byte*)pThis + 36)).Count;
+    return GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).Count;
   }
 
   internal static unsafe int GetComboBoxSelectedIndex(CHwpFrameComboBox* pThis)
   {
-    return GetComboBoxControl((NativeListNode*)((byte*)pThis + 36)).SelectedIndex;
+    return GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).SelectedIndex;
   }
 
   /// <summary>
@@ -877,13 +877,13 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int SetComboBoxSelectedIndex(CHwpFrameComboBox* pThis, int nSelect)
   {
-    GetComboBoxControl((NativeListNode*)((byte*)pThis + 36)).SelectedIndex = nSelect;
+    GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).SelectedIndex = nSelect;
     return nSelect;
   }
 
   internal static unsafe void ClearComboBoxItems(CHwpFrameComboBox* pThis)
   {
-    GetComboBoxControl((NativeListNode*)((byte*)pThis + 36)).Clear();
+    GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).Clear();
   }
 
   /// <summary>
@@ -892,8 +892,8 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int RemoveComboBoxItem(CHwpFrameComboBox* pThis, uint nIndex)
   {
-    NativeListNode* node;
-    node = (NativeListNode*)((byte*)pThis + 36);
+    ComboBoxSlot* node;
+    node = (ComboBoxSlot*)((byte*)pThis + 36);
     GetComboBoxControl(node).RemoveAt((int)nIndex);
     return GetComboBoxControl(node).Count;
   }
@@ -905,8 +905,8 @@ internal partial class Module1
   internal static unsafe int FindComboBoxItem(CHwpFrameComboBox* pThis, int nStartAfter, ushort* lpszString)
   {
     int index;
-    NativeListNode* node;
-    node = (NativeListNode*)((byte*)pThis + 36);
+    ComboBoxSlot* node;
+    node = (ComboBoxSlot*)((byte*)pThis + 36);
     index = GetComboBoxControl(node).GetItemIndex(TalretecBaseModule.MarshalUtil.ToNetString(lpszString));
     if (index >= 0)
     {
@@ -924,32 +924,32 @@ internal partial class Module1
   {
     bool expected;
     expected = true;
-    return GetComboBoxControl((NativeListNode*)((byte*)pThis + 36)).IsDropDownOpen == expected ? 1 : 0;
+    return GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).IsDropDownOpen == expected ? 1 : 0;
   }
 
   internal static unsafe void SetComboBoxEnabled(CHwpFrameComboBox* pThis, int bOn)
   {
     byte enabled;
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetComboBoxControl((NativeListNode*)((byte*)pThis + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36))).IsEnabled = enabled != 0;
   }
 
   internal static unsafe int IsComboBoxEnabled(CHwpFrameComboBox* pThis)
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Views.View)GetComboBoxControl((NativeListNode*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
   }
 
   internal static unsafe int GetFontComboBoxItemCount(CHwpFrameFontComboBox* pThis)
   {
     // The font combo box handle lives at offset 48, unlike offset 36 in the other controls.
-    return GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48)).Count;
+    return GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).Count;
   }
 
   internal static unsafe int GetFontComboBoxSelectedIndex(CHwpFrameFontComboBox* pThis)
   {
-    return GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48)).SelectedIndex;
+    return GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).SelectedIndex;
   }
 
   internal static unsafe int SetFontComboBoxSelectedIndex(CHwpFrameFontComboBox* pThis, int nSelect)
@@ -983,7 +983,7 @@ internal partial class Module1
   {
     bool expected;
     expected = true;
-    return GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48)).IsDropDownOpen == expected ? 1 : 0;
+    return GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).IsDropDownOpen == expected ? 1 : 0;
   }
 
   /// <summary>
@@ -995,7 +995,7 @@ internal partial class Module1
     if (nIndex >= 0)
     {
       Talretec.Office.Controls.Manager.FontData fontData;
-      fontData = GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48)).GetAt(nIndex);
+      fontData = GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).GetAt(nIndex);
       if ((object)fontData != null)
       {
         return (uint)fontData.GetLangIndexAndFontType();
@@ -1008,19 +1008,19 @@ internal partial class Module1
   {
     byte enabled;
     enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48))).IsEnabled = enabled != 0;
   }
 
   internal static unsafe int IsFontComboBoxEnabled(CHwpFrameFontComboBox* pThis)
   {
     bool expected;
     expected = true;
-    return ((Talretec.Controls.Views.View)GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48))).IsEnabled == expected ? 1 : 0;
   }
 
   internal static unsafe void SetFontComboBoxTypeIcon(CHwpFrameFontComboBox* pThis, int nImageIndex)
   {
-    GetFontComboBoxControl((NativeTreeNode*)((byte*)pThis + 48)).SetTypeIcon(nImageIndex);
+    GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).SetTypeIcon(nImageIndex);
   }
 
   /// <summary>
