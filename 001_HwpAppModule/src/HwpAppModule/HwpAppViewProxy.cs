@@ -148,9 +148,9 @@ namespace HwpAppModule
         /// first.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0) {
+            if (disposing) {
                 Finalize();
             }
             else {

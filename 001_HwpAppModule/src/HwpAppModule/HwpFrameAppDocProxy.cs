@@ -184,9 +184,9 @@ public partial class HwpAppDocProxy : IDisposable
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0) {
+        if (disposing) {
             Finalize();
         }
         else {
@@ -222,9 +222,9 @@ public class HwpFrameCompDocCli : HwpAppDocProxy
 	} 
 
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0) {
+        if (disposing) {
             base.Dispose(true);
         }
         else {

@@ -36,9 +36,9 @@ public partial class HwpFrameAutumationSiteProxy : IDisposable
     /// teardown.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0) {
+        if (disposing) {
         Finalize_native();
         }
         else {

@@ -297,9 +297,9 @@ public partial class HwpFrameProxy : IHwpFrameProxy, IDisposable
     /// paths end in the same native release.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0) {
+        if (disposing) {
             Finalize();
         }
         else {

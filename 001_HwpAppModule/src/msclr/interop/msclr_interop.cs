@@ -40,7 +40,7 @@ namespace msclr.interop
     /// Cleanup runs only on explicit disposal; the finalizer path does nothing, so an undisposed
     /// context leaves its list entries alive.
     /// </summary>
-    protected virtual void Dispose(bool A_0)				{ if (A_0) { Finalize();		}} 
+    protected virtual void Dispose(bool disposing)				{ if (disposing) { Finalize();		}} 
     public void Dispose() 		{ Dispose(true); GC.SuppressFinalize( this);}
 }
 
@@ -62,7 +62,7 @@ namespace msclr.interop
     /// Both branches end in the same free call, so the buffer is released once whichever path runs.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose(bool A_0)				{ if (A_0) { Finalize();		} else { Finalize();	}} 
+    protected virtual unsafe void Dispose(bool disposing)				{ if (disposing) { Finalize();		} else { Finalize();	}} 
                 
     public void Dispose() 		{ Dispose(true); GC.SuppressFinalize( this);}
     }
@@ -92,7 +92,7 @@ namespace msclr.interop
 		}
 		
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose(bool A_0)				{ if (A_0) { Finalize2();		} else { Finalize2();	}} 
+    protected virtual void Dispose(bool disposing)				{ if (disposing) { Finalize2();		} else { Finalize2();	}} 
                 
 	    public void Dispose() 		{ Dispose(true); GC.SuppressFinalize( this);}
 	}
