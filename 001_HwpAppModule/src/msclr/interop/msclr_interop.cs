@@ -81,7 +81,7 @@ namespace msclr.interop
 		}
 		private IntPtr _ip;
 
-		void Finalize2()
+		void Finalize()
 		{
 			// A zero handle is skipped, so releasing with nothing allocated is a no-op.
 			if (_ip != IntPtr.Zero) 
@@ -92,7 +92,7 @@ namespace msclr.interop
 		}
 		
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose(bool disposing)				{ if (disposing) { Finalize2();		} else { Finalize2();	}} 
+    protected virtual void Dispose(bool disposing)				{ if (disposing) { Finalize();		} else { Finalize();	}} 
                 
 	    public void Dispose() 		{ Dispose(true); GC.SuppressFinalize( this);}
 	}
