@@ -780,7 +780,7 @@ internal partial class Module1
   /// <summary>
   /// The holder's first 4 bytes are a native block address that is passed to FreeNativeMemory.
   /// </summary>
-  internal static unsafe void ReleaseGcHandleHolder(msclr.interop.details.GcHandleHolder* holder)
+  internal static unsafe void ReleaseCharBuffer(msclr.interop.details.char_buffer* holder)
   {
     FreeNativeMemory(*(int*)holder);
   }
