@@ -91,7 +91,7 @@ internal partial class Module1
     // 0x40000000 << 2 would wrap to 0.
     if (1073741823U < _Count)
     {
-      bytes = 4294967295U;
+      bytes = uint.MaxValue;
     }
 
     if (bytes >= 4096)
@@ -148,7 +148,7 @@ internal partial class Module1
     padded = _Bytes + 35;
     if (padded <= _Bytes)
     {
-      padded = 4294967295U;
+      padded = uint.MaxValue;
     }
     raw = @new(padded);
     if (raw != null)
@@ -206,11 +206,9 @@ internal partial class Module1
   internal static unsafe void SetEmbdPickerEnabled(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis, int bOn)
   {
     int impl;
-    byte enabled;
     impl = *(int*)((byte*)pThis + 4);
     // Only exactly 1 turns the control on. Any other nonzero value, such as 2 or -1, disables it.
-    enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetColorPickerObject((ColorPickerSlot*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetColorPickerObject((ColorPickerSlot*)(impl + 36))).IsEnabled = bOn == 1;
   }
 
   internal static unsafe void SetEmbdPickerReserved(CHwpFrameEmbdColorPicker.XFrameEmbdColorPicker* pThis, int bShow)
@@ -328,10 +326,8 @@ internal partial class Module1
   internal static unsafe void SetColorPickerEnabled(CHwpFrameColorPicker.XFrameColorPicker* pThis, int bOn)
   {
     int impl;
-    byte enabled;
     impl = *(int*)((byte*)pThis + 4);
-    enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Widgets.Button)GetColorButtonObject((ColorButtonSlot*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Widgets.Button)GetColorButtonObject((ColorButtonSlot*)(impl + 36))).IsEnabled = bOn == 1;
   }
 
   internal static unsafe void SetColorPickerReserved(CHwpFrameColorPicker.XFrameColorPicker* pThis, int bShow)
@@ -442,10 +438,8 @@ internal partial class Module1
   internal static unsafe void SetSliderEnabled(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int bOn)
   {
     int impl;
-    byte enabled;
     impl = *(int*)((byte*)pThis + 4);
-    enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)(impl + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)(impl + 36))).IsEnabled = bOn == 1;
   }
 
   internal static unsafe void SetSliderReserved(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int bShow)
@@ -494,7 +488,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int SetSliderValue(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int value)
   {
-    GetSliderObject((SliderSlot*)(*(int*)((byte*)pThis + 4) + 36)).Cur = (double)value;
+    GetSliderObject((SliderSlot*)(*(int*)((byte*)pThis + 4) + 36)).Cur = value;
     return 1;
   }
 
@@ -506,10 +500,8 @@ internal partial class Module1
   internal static unsafe void SetSliderVisible(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis, int bOn)
   {
     int impl;
-    byte enabled;
     impl = *(int*)((byte*)pThis + 4);
-    enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)(impl + 36))).IsVisible = enabled != 0;
+    ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)(impl + 36))).IsVisible = bOn == 1;
   }
 
   internal static unsafe int GetSliderVisible(CHwpFrameEmbdColorPickerSlider.XFrameEmbdColorPickerSlider* pThis)
@@ -540,9 +532,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int GetEmbdPickerViewEnabled(CHwpFrameEmbdColorPicker* pThis)
   {
-    bool expected;
-    expected = true;
-    return ((Talretec.Controls.Views.View)GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36))).IsEnabled ? 1 : 0;
   }
 
   /// <summary>
@@ -564,7 +554,7 @@ internal partial class Module1
       // Alpha is always opaque, and the top byte of the value never reaches the color. R comes
       // from bits 0–7, G from bits 8–15 and B from bits 16–23. For example, 0x00336699 gives R
       // 0x99, G 0x66 and B 0x33.
-      mediaColor.A = (byte)255;
+      mediaColor.A = 255;
       mediaColor.R = (byte)colorRef;
       mediaColor.G = (byte)((ushort)colorRef >> 8);
       mediaColor.B = (byte)(colorRef >> 16);
@@ -572,7 +562,7 @@ internal partial class Module1
     }
     else
     {
-      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = null;
     }
   }
 
@@ -587,7 +577,7 @@ internal partial class Module1
     {
       System.Windows.Media.Color mediaColor;
       mediaColor = default(System.Windows.Media.Color);
-      mediaColor.A = (byte)255;
+      mediaColor.A = 255;
       mediaColor.R = (byte)color;
       mediaColor.G = (byte)((ushort)color >> 8);
       mediaColor.B = (byte)(color >> 16);
@@ -595,15 +585,13 @@ internal partial class Module1
     }
     else
     {
-      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorPickerObject((ColorPickerSlot*)((byte*)pThis + 36)).CurrentColor = null;
     }
   }
 
   internal static unsafe int GetColorPickerButtonEnabled(CHwpFrameColorPicker* pThis)
   {
-    bool expected;
-    expected = true;
-    return ((Talretec.Controls.Widgets.Button)GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Widgets.Button)GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36))).IsEnabled ? 1 : 0;
   }
 
   /// <summary>
@@ -619,7 +607,7 @@ internal partial class Module1
     {
       System.Windows.Media.Color mediaColor;
       mediaColor = default(System.Windows.Media.Color);
-      mediaColor.A = (byte)255;
+      mediaColor.A = 255;
       mediaColor.R = (byte)colorRef;
       mediaColor.G = (byte)((ushort)colorRef >> 8);
       mediaColor.B = (byte)(colorRef >> 16);
@@ -627,7 +615,7 @@ internal partial class Module1
     }
     else
     {
-      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = null;
     }
   }
 
@@ -642,7 +630,7 @@ internal partial class Module1
     {
       System.Windows.Media.Color mediaColor;
       mediaColor = default(System.Windows.Media.Color);
-      mediaColor.A = (byte)255;
+      mediaColor.A = 255;
       mediaColor.R = (byte)color;
       mediaColor.G = (byte)((ushort)color >> 8);
       mediaColor.B = (byte)(color >> 16);
@@ -650,22 +638,18 @@ internal partial class Module1
     }
     else
     {
-      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = (Talretec.Controls.Widgets.ColorInfo)null;
+      GetColorButtonObject((ColorButtonSlot*)((byte*)pThis + 36)).ColorInfo = null;
     }
   }
 
   internal static unsafe int IsSliderViewEnabled(CHwpFrameEmbdColorPickerSlider* pThis)
   {
-    bool expected;
-    expected = true;
-    return ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)((byte*)pThis + 36))).IsEnabled ? 1 : 0;
   }
 
   internal static unsafe int IsSliderViewVisible(CHwpFrameEmbdColorPickerSlider* pThis)
   {
-    bool expected;
-    expected = true;
-    return ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)((byte*)pThis + 36))).IsVisible == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetSliderObject((SliderSlot*)((byte*)pThis + 36))).IsVisible ? 1 : 0;
   }
 
   /// <summary>
@@ -922,23 +906,17 @@ internal partial class Module1
 
   internal static unsafe int IsComboBoxDropDownOpen(CHwpFrameComboBox* pThis)
   {
-    bool expected;
-    expected = true;
-    return GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).IsDropDownOpen == expected ? 1 : 0;
+    return GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36)).IsDropDownOpen ? 1 : 0;
   }
 
   internal static unsafe void SetComboBoxEnabled(CHwpFrameComboBox* pThis, int bOn)
   {
-    byte enabled;
-    enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36))).IsEnabled = bOn == 1;
   }
 
   internal static unsafe int IsComboBoxEnabled(CHwpFrameComboBox* pThis)
   {
-    bool expected;
-    expected = true;
-    return ((Talretec.Controls.Views.View)GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetComboBoxControl((ComboBoxSlot*)((byte*)pThis + 36))).IsEnabled ? 1 : 0;
   }
 
   internal static unsafe int GetFontComboBoxItemCount(CHwpFrameFontComboBox* pThis)
@@ -981,9 +959,7 @@ internal partial class Module1
 
   internal static unsafe int IsFontComboBoxDropDownOpen(CHwpFrameFontComboBox* pThis)
   {
-    bool expected;
-    expected = true;
-    return GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).IsDropDownOpen == expected ? 1 : 0;
+    return GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48)).IsDropDownOpen ? 1 : 0;
   }
 
   /// <summary>
@@ -1006,16 +982,12 @@ internal partial class Module1
 
   internal static unsafe void SetFontComboBoxEnabled(CHwpFrameFontComboBox* pThis, int bOn)
   {
-    byte enabled;
-    enabled = (byte)(bOn == 1 ? 1 : 0);
-    ((Talretec.Controls.Views.View)GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48))).IsEnabled = enabled != 0;
+    ((Talretec.Controls.Views.View)GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48))).IsEnabled = bOn == 1;
   }
 
   internal static unsafe int IsFontComboBoxEnabled(CHwpFrameFontComboBox* pThis)
   {
-    bool expected;
-    expected = true;
-    return ((Talretec.Controls.Views.View)GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48))).IsEnabled == expected ? 1 : 0;
+    return ((Talretec.Controls.Views.View)GetFontComboBoxControl((FontComboBoxSlot*)((byte*)pThis + 48))).IsEnabled ? 1 : 0;
   }
 
   internal static unsafe void SetFontComboBoxTypeIcon(CHwpFrameFontComboBox* pThis, int nImageIndex)

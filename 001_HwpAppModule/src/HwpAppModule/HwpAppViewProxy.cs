@@ -140,7 +140,7 @@ namespace HwpAppModule
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool IsEqual(System.IntPtr pNativeAppView)
         {
-            return m_Native == pNativeAppView.ToPointer() ? true : false;
+            return m_Native == pNativeAppView.ToPointer();
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace msclr.interop
                      IDisposable _dispobj = _obj as IDisposable;
 
                      if (_dispobj != null)
-                          ((IDisposable)_dispobj).Dispose();
+                          _dispobj.Dispose();
                  }
 		}
     /// <summary>
