@@ -15,9 +15,9 @@ public partial class HwpFrameAutumationSiteProxy : IDisposable
 
     public unsafe HwpFrameAutumationSiteProxy(IFrameAutomationSiteCli frameAutomationSite)
     { 
-        IntPtr view = TalretecOfficeModule.FrameAutomationSiteCreator.CreateFrameAutomationSite(frameAutomationSite);
+        IntPtr site = TalretecOfficeModule.FrameAutomationSiteCreator.CreateFrameAutomationSite(frameAutomationSite);
 
-        m_FrameAutomationSite = (TalretecFrameAutomation.IFrameAutomationSite*)view.ToPointer();
+        m_FrameAutomationSite = (TalretecFrameAutomation.IFrameAutomationSite*)site.ToPointer();
     }
 
     public void Dispose()
