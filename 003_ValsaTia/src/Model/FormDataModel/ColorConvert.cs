@@ -122,20 +122,20 @@ namespace ValsaTia.Model.FormDataModel
             {
                 // The X8 string is "??BBGGRR", so characters 6-7 are red, 4-5 green and 2-3 blue.
                 // For example, 255 gives "000000FF", which becomes "#FF0000".
-                string backColor = changeColor.Substring(6, 2);
+                string redColor = changeColor.Substring(6, 2);
                 string greenColor = changeColor.Substring(4, 2);
-                string foreColor = changeColor.Substring(2, 2);
+                string blueColor = changeColor.Substring(2, 2);
 
                 // The top byte (characters 0-1) is dropped.
-                changeColorStr += $"{backColor}{greenColor}{foreColor}";
+                changeColorStr += $"{redColor}{greenColor}{blueColor}";
             }
 
             return changeColorStr;
         }
 
-        public static string HexStringToInt32(string test)
+        public static string HexStringToInt32(string hexString)
         {
-            return test;
+            return hexString;
         }
     }
 }
