@@ -29,18 +29,18 @@ namespace ValsaTia
 		{
 			// The flag only becomes true once every setup step has run. If any step throws, the
 			// finally block disposes the half-built control.
-			bool disposing = false;
+			bool constructed = false;
 
 			try
 			{
 				DoubleBuffered = true;
 				SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 
-				disposing = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!disposing) Dispose(true);
+				if (!constructed) Dispose(true);
 			}
 		}
 

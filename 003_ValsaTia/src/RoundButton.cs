@@ -208,7 +208,7 @@ namespace ValsaTia
             // The flag only becomes true once every setup step has run. If any step throws, the
             // finally block disposes the half-built control, including the tooltip already
             // created.
-            bool disposing = false;
+            bool constructed = false;
 
             try
             {
@@ -219,11 +219,11 @@ namespace ValsaTia
                 this.toolTip.OwnerDraw = true;
                 this.toolTip.Draw += new DrawToolTipEventHandler(OnToolTipDraw);
 
-                disposing = true;
+                constructed = true;
             }
             finally
             {
-                if (!disposing)
+                if (!constructed)
                     this.Dispose(true);
             }
         }
