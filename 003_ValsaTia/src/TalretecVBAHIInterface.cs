@@ -52,7 +52,7 @@ namespace ValsaTia
         unsafe public void Activate(string projectId, string componentId)
         {
             // Constructing the model is the whole action, and the instance itself is not used.
-            ChangeActivate activateRequest = new ChangeActivate(m_pTalretecVBAHIRoot, projectId, componentId);
+            new ChangeActivate(m_pTalretecVBAHIRoot, projectId, componentId);
         }
 
         unsafe public object GetClipboardData()
@@ -201,8 +201,7 @@ namespace ValsaTia
             }
             else
             {
-                int groupId = nRet;
-                outputResult.Add("newGroupId", groupId.ToString());
+                outputResult.Add("newGroupId", nRet.ToString());
             }
             return outputResult;
         }
