@@ -5,7 +5,7 @@ namespace Talretec.GoogleDrive
         // Reference
         // https://developers.google.com/apps-script/guides/services/quotas?hl=ko
         private static string innerRootFileId = null;
-        private const string DefaulRootFileId = "root";
+        private const string DefaultRootFileId = "root";
         /// <summary>
         /// Falls back to the "root" alias until a real root folder id is set; assigning null or
         /// empty restores the alias.
@@ -16,7 +16,7 @@ namespace Talretec.GoogleDrive
             {
                 if (string.IsNullOrEmpty(innerRootFileId))
                 {
-                    return DefaulRootFileId;
+                    return DefaultRootFileId;
                 }
 
                 return innerRootFileId;
@@ -31,7 +31,7 @@ namespace Talretec.GoogleDrive
         /// </summary>
         internal static bool IsUpdatedRootFileId()
         {
-            if(RootFileId.CompareTo(DefaulRootFileId) == 0)
+            if(RootFileId.CompareTo(DefaultRootFileId) == 0)
             {
                 return false;
             }
@@ -50,7 +50,7 @@ namespace Talretec.GoogleDrive
         internal const string MimeType_GoogleDocs = "application/vnd.google-apps.";
         internal const string MimeType_GoogleDocument = "application/vnd.google-apps.document";
         internal const string MimeType_GoogleSpreadSheet = "application/vnd.google-apps.spreadsheet";
-        internal const string MimeType_GooglePresentationt = "application/vnd.google-apps.presentation";
+        internal const string MimeType_GooglePresentation = "application/vnd.google-apps.presentation";
         internal const string MimeType_GoogleDrawing = "application/vnd.google-apps.drawing";
 
         internal const string MimeType_MS_Office_DOCX = "application/vnd.openxmlformats-officedocument.wordprocessingml.document";

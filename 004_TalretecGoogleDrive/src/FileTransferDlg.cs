@@ -321,7 +321,7 @@ namespace Talretec.GoogleDrive
                 newFileExtendsion = Define.MimeType_MS_Office_XLSX;
                 LocalPath = LocalPath + @".xlsx";
             }
-            else if (FileData.MimeType.CompareTo(Define.MimeType_GooglePresentationt) == 0)
+            else if (FileData.MimeType.CompareTo(Define.MimeType_GooglePresentation) == 0)
             {
                 newFileExtendsion = Define.MimeType_MS_Office_PPTX;
                 LocalPath = LocalPath + @".pptx";

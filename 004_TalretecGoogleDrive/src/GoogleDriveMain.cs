@@ -199,7 +199,7 @@ namespace Talretec.GoogleDrive
 
         public void Abort()
         {
-            Util.AbortkConnectedToGoogleDrive();
+            Util.AbortCheckConnectedToGoogleDrive();
 
             if (talretecOAuth != null)
                 talretecOAuth.Abort();

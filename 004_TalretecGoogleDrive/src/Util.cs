@@ -47,7 +47,7 @@ namespace Talretec.GoogleDrive
             }
         }
 
-        public static void AbortkConnectedToGoogleDrive()
+        public static void AbortCheckConnectedToGoogleDrive()
         {
             HttpWebRequest request = connectRequest;
             if (request != null)
