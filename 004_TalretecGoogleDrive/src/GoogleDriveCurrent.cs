@@ -115,7 +115,7 @@ namespace Talretec.GoogleDrive
 		    int index = path.LastIndexOf("/");
 		    //../aaa.txt/とかになっていたらファイル名の入った部分を除去する
 		    
-			string parentIdCappuncino = "";
+			string parents = "";
             // Reset because the ID branch may have changed tempPath.
             tempPath = "/";
 			
@@ -134,21 +134,21 @@ namespace Talretec.GoogleDrive
                     {
                         // Every folder matching the parent path is accepted as a parent, so a
                         // duplicate folder name still finds the child.
-                        if (string.IsNullOrEmpty(parentIdCappuncino) == false)
+                        if (string.IsNullOrEmpty(parents) == false)
                         {
-                            parentIdCappuncino += " or ";
+                            parents += " or ";
                         }
-                        parentIdCappuncino += string.Format("'{0}' in parents", folder.Id);
+                        parents += string.Format("'{0}' in parents", folder.Id);
                     }
                 }
             }
             //path不正とかで情報が得られなかった場合は親をrootにする
             //中途半途な情報で適用するかどうかはcheckNameで検索にヒットするかどうかで決める
-			if(string.IsNullOrEmpty(parentIdCappuncino))
+			if(string.IsNullOrEmpty(parents))
 			{
 				// With no known parent, such as for "/c", the search falls back to the root's
 				// direct children.
-				parentIdCappuncino = string.Format("'{0}' in parents", Define.RootFileId);
+				parents = string.Format("'{0}' in parents", Define.RootFileId);
                 tempPath = "/";
 			}
 
@@ -160,7 +160,7 @@ namespace Talretec.GoogleDrive
                 var listReq = driveService.Files.List();
                 // Backslashes are escaped before quotes so that the escapes added for quotes are
                 // not doubled.
-                listReq.Q = string.Format("({0}) and name='{1}' and trashed=false", parentIdCappuncino, checkName.Replace("\\", "\\\\").Replace("'", "\\'"));
+                listReq.Q = string.Format("({0}) and name='{1}' and trashed=false", parents, checkName.Replace("\\", "\\\\").Replace("'", "\\'"));
                 listReq.Fields = "nextPageToken, files(id, name, mimeType, size, modifiedTime, parents)";
 
                 fileList = listReq.Execute();
