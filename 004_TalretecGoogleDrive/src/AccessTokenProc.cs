@@ -130,23 +130,23 @@ namespace Talretec.GoogleDrive
         public Boolean IsExistRegistedToken()
         {
             Boolean isRegisted = false;
-            RegistryKey existegtry = Registry.CurrentUser.OpenSubKey(RegistryPath_GoogleDrive, false);
-            if (existegtry != null)
+            RegistryKey googleKey = Registry.CurrentUser.OpenSubKey(RegistryPath_GoogleDrive, false);
+            if (googleKey != null)
             {
                 isRegisted = true;
-                if(existegtry.GetValue(RegistryName_Stamp, null) == null)
+                if(googleKey.GetValue(RegistryName_Stamp, null) == null)
                 {
                     isRegisted = false;
                 }
-                if (isRegisted && existegtry.GetValue(RegistryName_Token, null) == null)
+                if (isRegisted && googleKey.GetValue(RegistryName_Token, null) == null)
                 {
                     isRegisted = false;
                 }
-                if (isRegisted && existegtry.GetValue(RegistryName_Hash, null) == null)
+                if (isRegisted && googleKey.GetValue(RegistryName_Hash, null) == null)
                 {
                     isRegisted = false;
                 }
-                existegtry.Close();
+                googleKey.Close();
             }
             return isRegisted;
         }
@@ -254,8 +254,8 @@ namespace Talretec.GoogleDrive
             byte[] value = googleKey.GetValue(RegistryName_Token, null) as byte[];
             if (value != null)
             {
-                string mode = Encoding.UTF8.GetString(value);
-                newToken.AccessToken = Decrypt256(mode, newStamp.ToString());
+                string encrypted = Encoding.UTF8.GetString(value);
+                newToken.AccessToken = Decrypt256(encrypted, newStamp.ToString());
             }
 
             //
