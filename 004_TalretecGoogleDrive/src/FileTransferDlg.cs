@@ -37,7 +37,7 @@ namespace Talretec.GoogleDrive
         public string Filename { get; set; }
         public string ErrorMessage { get; private set; }
 
-        private ulong translateFileSize;
+        private ulong transferFileSize;
         private MemoryStream downloadStream;
         private FilesResource.GetRequest downloadGetRequest;
         private FilesResource.ExportRequest downloadExportRequest;
@@ -123,7 +123,7 @@ namespace Talretec.GoogleDrive
             }
 
             MemoryStream uploadStream = new MemoryStream(System.IO.File.ReadAllBytes(LocalPath));
-            translateFileSize = (ulong)uploadStream.Length;
+            transferFileSize = (ulong)uploadStream.Length;
             try
             {
                 if (FileData == null)
@@ -168,10 +168,10 @@ namespace Talretec.GoogleDrive
             switch(obj.Status)
             {
                 case UploadStatus.Uploading:
-                    if(0 != translateFileSize)
+                    if(0 != transferFileSize)
                     {
                         // Percent sent, e.g. 512 of 2048 bytes gives 25.
-                        var progress = (ulong)(100 * obj.BytesSent) / translateFileSize;
+                        var progress = (ulong)(100 * obj.BytesSent) / transferFileSize;
                         transferWorker.ReportProgress((int)progress);
                     }
                     break;
@@ -220,7 +220,7 @@ namespace Talretec.GoogleDrive
             // completion.
             if(FileData.Size.HasValue)
             {
-                translateFileSize = (ulong)FileData.Size.Value;
+                transferFileSize = (ulong)FileData.Size.Value;
             }
 
             transferWorker = new BackgroundWorker();
@@ -310,31 +310,31 @@ namespace Talretec.GoogleDrive
         private void RunDownloadWorker_Export(object sender, DoWorkEventArgs e)
         {
             // mimeType = application/pdf
-            string newFileExtendsion = @"application/pdf";
+            string exportMimeType = @"application/pdf";
             if (FileData.MimeType.CompareTo(Define.MimeType_GoogleDocument) == 0)
             {
-                newFileExtendsion = Define.MimeType_MS_Office_DOCX;
+                exportMimeType = Define.MimeType_MS_Office_DOCX;
                 LocalPath = LocalPath + @".docx";
             }
             else if (FileData.MimeType.CompareTo(Define.MimeType_GoogleSpreadSheet) == 0)
             {
-                newFileExtendsion = Define.MimeType_MS_Office_XLSX;
+                exportMimeType = Define.MimeType_MS_Office_XLSX;
                 LocalPath = LocalPath + @".xlsx";
             }
             else if (FileData.MimeType.CompareTo(Define.MimeType_GooglePresentation) == 0)
             {
-                newFileExtendsion = Define.MimeType_MS_Office_PPTX;
+                exportMimeType = Define.MimeType_MS_Office_PPTX;
                 LocalPath = LocalPath + @".pptx";
             }
             else if (FileData.MimeType.CompareTo(Define.MimeType_GoogleDrawing) == 0)
             {
-                newFileExtendsion = Define.MimeType_PNG;
+                exportMimeType = Define.MimeType_PNG;
                 LocalPath = LocalPath + @".png";
             }
 
             ErrorMessage = null;
             downloadStream = new MemoryStream();
-            downloadExportRequest = driveService.Files.Export(FileData.Id, newFileExtendsion);
+            downloadExportRequest = driveService.Files.Export(FileData.Id, exportMimeType);
             downloadExportRequest.MediaDownloader.ProgressChanged += (MediaDownloader_ProgressChanged);
 
             try
@@ -357,9 +357,9 @@ namespace Talretec.GoogleDrive
             {
                 case DownloadStatus.Downloading:
                     {
-                        if (0 != translateFileSize)
+                        if (0 != transferFileSize)
                         {
-                            var progress = (ulong)(100 * obj.BytesDownloaded) / translateFileSize;
+                            var progress = (ulong)(100 * obj.BytesDownloaded) / transferFileSize;
                             transferWorker.ReportProgress((int)progress);
                         }
                     }
@@ -419,7 +419,7 @@ namespace Talretec.GoogleDrive
                 FileStream stream = System.IO.File.Open(LocalPath, FileMode.Open);
                 if (stream != null)
                 {
-                    if(0 == translateFileSize || stream.Length == (long)translateFileSize)
+                    if(0 == transferFileSize || stream.Length == (long)transferFileSize)
                     {
                         DialogResult = DialogResult.OK;
                     }
