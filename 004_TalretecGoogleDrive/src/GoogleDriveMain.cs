@@ -309,9 +309,9 @@ namespace Talretec.GoogleDrive
             About about = null;
             try
             {
-                AboutResource.GetRequest abg = driveService.About.Get();
-                abg.Fields = "kind, user";
-                about = abg.Execute();
+                AboutResource.GetRequest aboutRequest = driveService.About.Get();
+                aboutRequest.Fields = "kind, user";
+                about = aboutRequest.Execute();
             }
             catch (Exception)
             {
@@ -530,15 +530,15 @@ namespace Talretec.GoogleDrive
             //
             // 캐슁 리스트를 제외한 개념
             //
-            int iSlashlen = googlePath.LastIndexOf("/");
+            int lastSlash = googlePath.LastIndexOf("/");
 
             string parents = "";
             string strExistFileName;
             
-            if (0 < iSlashlen)
+            if (0 < lastSlash)
             {
                 List<Google.Apis.Drive.v3.Data.File> parentFolder = null;
-                string parentPath = googlePath.Substring(0, iSlashlen);
+                string parentPath = googlePath.Substring(0, lastSlash);
                 parentFolder = crawlingList.SearchFolderId(parentPath, 0);
                 if (parentFolder != null)
                 {
@@ -557,7 +557,7 @@ namespace Talretec.GoogleDrive
             {
                 parents = string.Format("'{0}' in parents", Define.RootFileId);
             }
-            strExistFileName = googlePath.Substring(iSlashlen + 1);
+            strExistFileName = googlePath.Substring(lastSlash + 1);
             string escapedName = strExistFileName.Replace("\\", "\\\\").Replace("'", "\\'");
 
             try
@@ -618,8 +618,8 @@ namespace Talretec.GoogleDrive
             //
             if (IsOpenNoUpdate() == false && accessTokenProc.GetToken() != null)
             {
-                DateTime residue = DateTime.Now;
-                if (lastWaitResponseStamp.AddSeconds(5.0) < residue)
+                DateTime now = DateTime.Now;
+                if (lastWaitResponseStamp.AddSeconds(5.0) < now)
                 {
                     WaitResponseDlg dlg = new WaitResponseDlg(this, stringManager);
                     System.Windows.Forms.DialogResult result;
@@ -781,9 +781,9 @@ namespace Talretec.GoogleDrive
             TokenResponse newToken = null;
             try
             {
-                var isCanceled = flow.RefreshTokenAsync((string)primary, refreshToken, CancellationToken.None);
-                isCanceled.Wait();
-                newToken = isCanceled.Result;
+                var refreshTask = flow.RefreshTokenAsync((string)primary, refreshToken, CancellationToken.None);
+                refreshTask.Wait();
+                newToken = refreshTask.Result;
             }
             catch (Exception ex)
             {
