@@ -67,7 +67,7 @@ namespace Talretec.GoogleDrive
 			{
 				retPath += "/";
 			}
-			retPath += ((ITalretecGoogleDriveItem)this).GetName();
+			retPath += GetName();
 
 			return retPath;
 		}
@@ -83,14 +83,14 @@ namespace Talretec.GoogleDrive
 				return "https://drive.google.com/drive";
 			}
 			string url;
-			if(((ITalretecGoogleDriveItem)this).IsFile() == false)
+			if(IsFile() == false)
 			{
 				url = System.String.Format("{0}{1}", "https://drive.google.com/drive", parentPath);
 				if(url.LastIndexOf("/") != url.Length - 1)
 				{
 					url += "/";
 				}
-				url += ((ITalretecGoogleDriveItem)this).GetName();
+				url += GetName();
 			}
 			else
 			{
@@ -99,9 +99,9 @@ namespace Talretec.GoogleDrive
 				{
 					url += "/";
 				}
-				url += ((ITalretecGoogleDriveItem)this).GetFileId();
+				url += GetFileId();
 				url += "/";
-				url += ((ITalretecGoogleDriveItem)this).GetName();
+				url += GetName();
 			}
 			return url;
 		}

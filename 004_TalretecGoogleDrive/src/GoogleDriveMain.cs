@@ -600,7 +600,7 @@ namespace Talretec.GoogleDrive
             //
             if (filetransfer == null)
             {
-                filetransfer = new FileTransfer(driveService, (GoogleDriveCurrent)current, stringManager);
+                filetransfer = new FileTransfer(driveService, current, stringManager);
             }
             return filetransfer;
         }
@@ -781,7 +781,7 @@ namespace Talretec.GoogleDrive
             TokenResponse newToken = null;
             try
             {
-                var refreshTask = flow.RefreshTokenAsync((string)primary, refreshToken, CancellationToken.None);
+                var refreshTask = flow.RefreshTokenAsync(primary, refreshToken, CancellationToken.None);
                 refreshTask.Wait();
                 newToken = refreshTask.Result;
             }
