@@ -194,7 +194,7 @@ namespace Talretec.GoogleDrive
 			{
 				return false;
 			}
-			if(file.MimeType.CompareTo("application/vnd.google-apps.folder") != 0)
+			if(file.MimeType.CompareTo(Define.MimeType_Folder) != 0)
 			{
 				return false;
 			}
@@ -334,7 +334,7 @@ namespace Talretec.GoogleDrive
             {
                 Name = newFolderName,
                 Parents = parents,
-                MimeType = "application/vnd.google-apps.folder"
+                MimeType = Define.MimeType_Folder
             };
 
             Google.Apis.Drive.v3.Data.File retItem = null;

@@ -32,7 +32,7 @@ namespace Talretec.GoogleDrive
 			
 			// Any MIME type other than the folder type, including a missing one, is treated as a
 			// file.
-			if(string.IsNullOrEmpty(this.fileInfo.MimeType) == false && this.fileInfo.MimeType.CompareTo("application/vnd.google-apps.folder") == 0)
+			if(string.IsNullOrEmpty(this.fileInfo.MimeType) == false && this.fileInfo.MimeType.CompareTo(Define.MimeType_Folder) == 0)
 			{
 				isFile = false;
 			}
@@ -80,12 +80,12 @@ namespace Talretec.GoogleDrive
 		{
 			if(isRoot)
 			{
-				return "https://drive.google.com/drive";
+				return Define.RootURL;
 			}
 			string url;
 			if(IsFile() == false)
 			{
-				url = System.String.Format("{0}{1}", "https://drive.google.com/drive", parentPath);
+				url = System.String.Format("{0}{1}", Define.RootURL, parentPath);
 				if(url.LastIndexOf("/") != url.Length - 1)
 				{
 					url += "/";
@@ -94,7 +94,7 @@ namespace Talretec.GoogleDrive
 			}
 			else
 			{
-				url = System.String.Format("{0}{1}", "https://drive.google.com/drive", parentPath);
+				url = System.String.Format("{0}{1}", Define.RootURL, parentPath);
 				if(url.LastIndexOf("/") != url.Length - 1)
 				{
 					url += "/";
@@ -179,7 +179,7 @@ namespace Talretec.GoogleDrive
                 //デフォルトはファイルとしておく
                 isFile = true;
 
-                if (string.IsNullOrEmpty(this.fileInfo.MimeType) == false && this.fileInfo.MimeType.CompareTo("application/vnd.google-apps.folder") == 0)
+                if (string.IsNullOrEmpty(this.fileInfo.MimeType) == false && this.fileInfo.MimeType.CompareTo(Define.MimeType_Folder) == 0)
                 {
                     isFile = false;
                 }

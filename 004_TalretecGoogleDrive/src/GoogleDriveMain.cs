@@ -450,7 +450,7 @@ namespace Talretec.GoogleDrive
 
         public string GetRootURL()
         {
-            return "https://drive.google.com/drive";
+            return Define.RootURL;
         }
 
         public bool IsExist(string path)
