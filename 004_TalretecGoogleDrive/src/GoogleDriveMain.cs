@@ -159,8 +159,8 @@ namespace Talretec.GoogleDrive
                 ITalretecOAuthGoogleProperty googleProperty = talretecOAuth.GetGoogleProperty() as ITalretecOAuthGoogleProperty;
                 if (googleProperty != null)
                 {
-                    googleProperty.AddScopes("https://www.googleapis.com/auth/drive");
-                    googleProperty.AddScopes("https://www.googleapis.com/auth/drive.file");
+                    googleProperty.AddScopes(DriveService.Scope.Drive);
+                    googleProperty.AddScopes(DriveService.Scope.DriveFile);
 
                     talretecOAuth.SetClient(oauthClient);
 
