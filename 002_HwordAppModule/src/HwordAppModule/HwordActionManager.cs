@@ -34,7 +34,7 @@ namespace HwordAppModule
         /// Disposing releases nothing, so the single instance stays usable afterwards.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
         }
 
         public void Dispose()

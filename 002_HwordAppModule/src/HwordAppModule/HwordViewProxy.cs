@@ -141,8 +141,8 @@ namespace HwordAppModule
         public virtual void UpdateResetPage() { }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+            if (disposing)
             {
                 this.reset();
             }
