@@ -8,12 +8,12 @@ using HwordAppModule;
 public unsafe struct CTalretecStringW
 {
     /// <summary>
-    /// Native copy of a 4-byte string handle from a2 into a1.
+    /// Native copy of a 4-byte string handle from source into destination.
     /// </summary>
     [SpecialName]
-    public static void CopyFrom(CTalretecStringW* a1, CTalretecStringW* a2)
+    public static void CopyFrom(CTalretecStringW* destination, CTalretecStringW* source)
     {
-        Module1.ape(a1, a2);
+        Module1.ape(destination, source);
     }
     /// <summary>
     /// Native destructor for the string handle.

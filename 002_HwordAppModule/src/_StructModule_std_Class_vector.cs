@@ -10,9 +10,9 @@ internal unsafe struct NativeValueBox
     /// Native copy routine for this 4-byte native value.
     /// </summary>
     [SpecialName]
-    public static void CopyFrom(NativeValueBox* a1, NativeValueBox* a2)
+    public static void CopyFrom(NativeValueBox* destination, NativeValueBox* source)
     {
-        Module1.ye(a1, a2);
+        Module1.ye(destination, source);
     }
     /// <summary>
     /// Native destructor; call it once per constructed value.
@@ -29,9 +29,9 @@ internal unsafe struct NativeValueBox
 internal unsafe struct NativeValueSlot
 {
     [SpecialName]
-    public static void CopyFrom(NativeValueSlot* a1, NativeValueSlot* a2)
+    public static void CopyFrom(NativeValueSlot* destination, NativeValueSlot* source)
     {
-        Module1.zk(a1, a2);
+        Module1.zk(destination, source);
     }
     [SpecialName]
     public static void Destroy(NativeValueSlot* self)
@@ -45,9 +45,9 @@ internal unsafe struct NativeValueSlot
 internal unsafe struct NativeValueCell
 {
     [SpecialName]
-    public static void CopyFrom(NativeValueCell* a1, NativeValueCell* a2)
+    public static void CopyFrom(NativeValueCell* destination, NativeValueCell* source)
     {
-        Module1.zi(a1, a2);
+        Module1.zi(destination, source);
     }
     [SpecialName]
     public static void Destroy(NativeValueCell* self)

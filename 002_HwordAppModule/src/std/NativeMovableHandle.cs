@@ -9,16 +9,16 @@ namespace std
     internal unsafe struct NativeMovableHandle
     {
         /// <summary>
-        /// Moves ownership: the pointer in a2 goes to a1 and a2 becomes null, so only a1 releases
-        /// it. Any earlier value in a1 is overwritten without being released.
+        /// Moves ownership: the pointer in source goes to destination and source becomes null, so
+        /// only destination releases it. Any earlier value in destination is overwritten without
+        /// being released.
         /// </summary>
         [SpecialName]
-        public static void MoveFrom(NativeMovableHandle* a1, NativeMovableHandle* a2)
+        public static void MoveFrom(NativeMovableHandle* destination, NativeMovableHandle* source)
         {
-            Talretec.Shape.ColorEffect* v2;
-            v2 = *(Talretec.Shape.ColorEffect**)a2;
-            *(Talretec.Shape.ColorEffect**)a2 = null;
-            *(Talretec.Shape.ColorEffect**)a1 = v2;
+            Talretec.Shape.ColorEffect* handle = *(Talretec.Shape.ColorEffect**)source;
+            *(Talretec.Shape.ColorEffect**)source = null;
+            *(Talretec.Shape.ColorEffect**)destination = handle;
         }
         /// <summary>
         /// Native release of the held handle.
