@@ -345,7 +345,7 @@ namespace HwordAppModule
         /// A 12-byte native block created and zeroed by the constructor; it is null if the
         /// allocation returned null.
         /// </summary>
-        unsafe  private std.bd* m_ClipboardSites;
+        unsafe  private std.ClipboardSiteVector* m_ClipboardSites;
 
         public static object mLock = new object();
 
@@ -397,9 +397,9 @@ namespace HwordAppModule
             Module1.anx(m_Native, m_OfficeFrameworkSite);
 
             /// ! clipboard의 data를 넣는 변수
-            std.bd* tmp;
+            std.ClipboardSiteVector* tmp;
             // Three zeroed 32-bit words make an empty native container of 12 bytes.
-            tmp = (std.bd*)Module1.@new(12u);
+            tmp = (std.ClipboardSiteVector*)Module1.@new(12u);
             if (tmp != null)
             {
                 *(int*)tmp = 0;

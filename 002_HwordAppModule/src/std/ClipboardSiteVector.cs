@@ -6,7 +6,7 @@ namespace std
     /// Native std::vector of clipboard sites: first, last and end pointers.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct bd
+    internal struct ClipboardSiteVector
     {
     }
 }
