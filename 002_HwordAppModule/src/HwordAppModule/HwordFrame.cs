@@ -628,9 +628,9 @@ namespace HwordAppModule
         /// ! @param [in] app 상위 Application 객체
         public HwordEditorFrameProxy(HwordAppProxy app) : base(app)
         {
-            // If any helper constructor throws, b stays false and the finally block disposes the
-            // base frame, so its native site is not left until the finalizer runs.
-            bool b = false;
+            // If any helper constructor throws, constructed stays false and the finally block
+            // disposes the base frame, so its native site is not left until the finalizer runs.
+            bool constructed = false;
 
             try
             {
@@ -642,11 +642,11 @@ namespace HwordAppModule
                 m_UIHelper = new HwordEditorUIHelper(this);
                 m_UIImageManager = new HwordEditorUIImageManager(this);
                 m_TranslateManager = new HwordTranslateManagerProxy(this);
-                b = true;
+                constructed = true;
             }
             finally
             {
-                if (!b)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -798,11 +798,11 @@ namespace HwordAppModule
         /// ! @brief 인자로 받은 HDOCUMENT에 대한 Script Object를 생성하는 함수(Only Native)
         public unsafe HwordDocProxy CreateDocumentProxy(IHwordDocument* doc)
         {
-            HwordEditorDocProxy doc2 = new HwordEditorDocProxy(doc);
+            HwordEditorDocProxy proxy = new HwordEditorDocProxy(doc);
             // Every proxy created is tracked so GetDocumentProxy can find it by its native
             // pointer.
-            m_DocList.Add(doc2);
-            return doc2;
+            m_DocList.Add(proxy);
+            return proxy;
         }
         /// <summary>
         /// Removing a document also disposes it. A null or untracked doc is removed without error.
