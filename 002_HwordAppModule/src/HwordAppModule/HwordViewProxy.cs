@@ -48,10 +48,10 @@ namespace HwordAppModule
         /// does not free anything twice.
         /// </summary>
         public virtual unsafe void Destroy() {
-            CHwordFrameAppView* safe = this.m_NativeAppView;
-            if (safe != null)
+            CHwordFrameAppView* appView = this.m_NativeAppView;
+            if (appView != null)
             {
-                Module1.ast(safe);
+                Module1.ast(appView);
                 this.m_NativeAppView = null;
             }
             HwordViewSiteProxy* siteProxy = this.m_NativeSite;
@@ -59,9 +59,8 @@ namespace HwordAppModule
             {
                 // The site is first torn down through Module1.agu and then its 12-byte block is
                 // freed with a sized delete.
-                HwordViewSiteProxy* safe2 = siteProxy;
-                Module1.agu(safe2);
-                Module1.delete((void*)(safe2), 12);
+                Module1.agu(siteProxy);
+                Module1.delete(siteProxy, 12);
                 this.m_NativeSite = null;
             }
         }
@@ -104,16 +103,14 @@ namespace HwordAppModule
         }
 
         public virtual unsafe IntPtr GetWindowHandle() {
-            CHwordFrameAppView* safe = this.m_NativeAppView;
+            CHwordFrameAppView* appView = this.m_NativeAppView;
             // With no native app view, Zero is returned instead of a window handle.
-            if (safe == null)
+            if (appView == null)
             {
                 return IntPtr.Zero;
             }
-            IntPtr ptr;
-            HWND__* windowWord = Module1.asw(safe);
-            ptr = new IntPtr((void*)windowWord);
-            return ptr;
+            HWND__* hwnd = Module1.asw(appView);
+            return new IntPtr(hwnd);
         }
         public int GetZoomSize(int zoom) {
             return 0;
