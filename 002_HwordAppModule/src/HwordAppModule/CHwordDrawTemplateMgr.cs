@@ -24,7 +24,7 @@ namespace HwordAppModule
             if (tmp != null)
             {
                 Module1.aoj((CHwordCommonTemplateMgr*)tmp);
-                Module1.delete((void*)tmp, 0x13ec);
+                Module1.delete(tmp, 0x13ec);
                 m_Native = null;
             }
         }

@@ -101,7 +101,7 @@ namespace HwordAppModule
                     // is never deleted here.
                     if (!bok)
                     {
-                        NativeModule.Delete((void*)ptr, 5204u);
+                        NativeModule.Delete(ptr, 5204u);
                     }
                 }
                 m_Native = nativePtr;

@@ -26,7 +26,7 @@ namespace HwordAppModule
             if (tmp != null)
             {
                 Module1.aoj((CHwordCommonTemplateMgr*)tmp);
-                NativeModule.Delete((void*)tmp, 5204u);
+                NativeModule.Delete(tmp, 5204u);
                 m_Native = null;
             }
         }
@@ -49,7 +49,7 @@ namespace HwordAppModule
                 {
                     if (!bok)
                     {
-                        NativeModule.Delete((void*)ptr, 0x13ec);
+                        NativeModule.Delete(ptr, 0x13ec);
                     }
                 }
             }

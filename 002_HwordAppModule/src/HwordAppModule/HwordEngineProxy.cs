@@ -116,8 +116,7 @@ namespace HwordAppModule
 
         public virtual bool SetColorProperty(uint id, TalretecParameterSetModule.TalretecParameterSet set)
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
 
         /// <summary>
@@ -167,7 +166,7 @@ namespace HwordAppModule
         }
         unsafe private void DisposeManaged()
         {
-            impl = (IHwordEngineSite*)null;
+            impl = null;
         }
 
         private void DestroyInstance()

@@ -88,7 +88,7 @@ namespace HwordAppModule
                 // call and the delete both need the original address.
                 HwordFrameSiteProxy* tmp = m_NativeSite;
                 Module1.abh(tmp);
-                Module1.delete((void*)tmp, 8u);
+                Module1.delete(tmp, 8u);
                 m_NativeSite = null;
             }
         }
@@ -147,8 +147,7 @@ namespace HwordAppModule
 
         public virtual IntPtr GetFontListInfo()
         {
-            IntPtr pInfo = new IntPtr(0);
-            return pInfo;
+            return new IntPtr(0);
         }
 
         public virtual HwordShortCutMode GetShortCutMode() { return HwordShortCutMode.Default; }
@@ -260,9 +259,7 @@ namespace HwordAppModule
         /// </summary>
         unsafe public virtual ITalretecOleView* GetActiveOleView()
         {
-            ITalretecOleView* pTalretecOleView = null;
-
-            return pTalretecOleView;
+            return null;
         }
 
         public virtual bool DoVerbOleClient(Int32 index)
@@ -456,13 +453,13 @@ namespace HwordAppModule
                 HwordAppSiteProxy* tmp = m_NativeSite;
                 Module1.yw(tmp);
                 // Frees the 8-byte native app site after its release call.
-                Module1.delete((void*)tmp, 8u);
+                Module1.delete(tmp, 8u);
                 m_NativeSite = null;
             }
 
             if (m_ClipboardSites != null)
             {
-                Module1.delete((void*)m_ClipboardSites, 12u);
+                Module1.delete(m_ClipboardSites, 12u);
                 m_ClipboardSites = null;
             }
         }
@@ -487,9 +484,7 @@ namespace HwordAppModule
         /// ! @return 에러가 있을 경우에는 false 반환
         public bool CheckOpenFile(string filePath)
         {
-            bool ret = false;
-
-            return ret;
+            return false;
         }
 
 
@@ -500,11 +495,9 @@ namespace HwordAppModule
         /// ! @brief Class Factory 에 ITalretecOleView, ITalretecOleDoc의 Class 를 등록하는 함수
         unsafe public void RegisterClassObjects()
         {
-            ATL.CComModule* tmp;
-            tmp = (ATL.CComModule*)Module1.HwordGetApp();
             // The app pointer is passed as a COM module. Only when registration returns 0
             // (success) is ans called with 1.
-            int ret = Module1.yu(tmp, 4u, 0u);
+            int ret = Module1.yu((ATL.CComModule*)Module1.HwordGetApp(), 4u, 0u);
             if (ret == 0)
             {
                 Module1.ans(Module1.HwordGetApp(), 1);
@@ -886,7 +879,7 @@ namespace HwordAppModule
                 Module1.afy(tmp);
                 // The app-view native site is 12 bytes, which differs from the 8-byte frame and
                 // app sites.
-                Module1.delete((void*)tmp, 12u);
+                Module1.delete(tmp, 12u);
                 m_NativeSite = null;
             }
             m_Site = null;

@@ -32,7 +32,7 @@ namespace HwordAppModule
             if (siteInNative != null)
             {
                 siteInNative->Site_dtor();
-                NativeModule.Delete((void*)siteInNative, 8u);
+                NativeModule.Delete(siteInNative, 8u);
                 m_NativeSite = null;
             }
         }

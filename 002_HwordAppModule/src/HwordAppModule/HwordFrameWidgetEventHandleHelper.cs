@@ -70,10 +70,9 @@ namespace HwordAppModule
         /// </summary>
         public static unsafe bool OnSpinChange(HwordFrameProxy frame, int nCtrlID, double value)
         {
-            bool bMinus = true;
             // The native result is compared with true, so it counts as success only when it equals
             // true.
-            return CProcessMsgIMpl.PMI_OnSpinChange(frame.GetNativeFrame(), nCtrlID, value) == bMinus;
+            return CProcessMsgIMpl.PMI_OnSpinChange(frame.GetNativeFrame(), nCtrlID, value) == true;
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

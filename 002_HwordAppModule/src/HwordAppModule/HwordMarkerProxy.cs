@@ -132,14 +132,12 @@ namespace HwordAppModule
         /// </summary>
         virtual public unsafe IntPtr DrawPreviewText(TalretecParameterSetModule.TalretecParameterSet set, int imageWidth, int imageHeight)
         {
-            IntPtr bitmap = new IntPtr(0);
-            return bitmap;
+            return new IntPtr(0);
         }
 
         virtual public unsafe IntPtr DrawPreviewPageMargin(TalretecParameterSetModule.TalretecParameterSet set, int imageWidth, int imageHeight, int activeMargin, [MarshalAs(UnmanagedType.U1)]bool isDontcare)
         {
-            IntPtr bitmap = new IntPtr(0);
-            return bitmap;
+            return new IntPtr(0);
         }
         virtual public IntPtr DrawPreviewBullet(TalretecParameterSetModule.TalretecParameterSet set, int imageWidth, int imageHeight)
         {

@@ -71,12 +71,12 @@ namespace msclr.interop
         private unsafe void reset()
         {
             // _ptr is not nulled afterwards, so a second Dispose passes the same pointer again.
-            Module1.ank((void*)(this._ptr));
+            Module1.ank(this._ptr);
         }
 
         private unsafe void reset_unexpected()
         {
-            Module1.ank((void*)(this._ptr));
+            Module1.ank(this._ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -110,9 +110,8 @@ namespace msclr.interop
         public unsafe UnicodeStringMarshaler(ushort** _to_object, string _from_object)
         {
             // The returned memory belongs to this object and is freed only by reset_unexpected().
-            IntPtr ptr = Marshal.StringToHGlobalUni(_from_object);
-            this._ip = ptr;
-            *((void**)_to_object) = ((IntPtr)this._ip).ToPointer();
+            this._ip = Marshal.StringToHGlobalUni(_from_object);
+            *((void**)_to_object) = this._ip.ToPointer();
         }
 
         private void reset()
