@@ -13,7 +13,7 @@ public unsafe struct CTalretecStringW
     [SpecialName]
     public static void CopyFrom(CTalretecStringW* destination, CTalretecStringW* source)
     {
-        Module1.ape(destination, source);
+        Module1.CopyStringW(destination, source);
     }
     /// <summary>
     /// Native destructor for the string handle.
@@ -21,6 +21,6 @@ public unsafe struct CTalretecStringW
     [SpecialName]
     public static void Destroy(CTalretecStringW* self)
     {
-        Module1.any(self);
+        Module1.DestroyStringW(self);
     }
 }

@@ -12,7 +12,7 @@ internal unsafe struct NativeValueBox
     [SpecialName]
     public static void CopyFrom(NativeValueBox* destination, NativeValueBox* source)
     {
-        Module1.ye(destination, source);
+        Module1.CopyValueBox(destination, source);
     }
     /// <summary>
     /// Native destructor; call it once per constructed value.
@@ -20,7 +20,7 @@ internal unsafe struct NativeValueBox
     [SpecialName]
     public static void Destroy(NativeValueBox* self)
     {
-        Module1.yd(self);
+        Module1.DestroyValueBox(self);
     }
 }
 
@@ -31,12 +31,12 @@ internal unsafe struct NativeValueSlot
     [SpecialName]
     public static void CopyFrom(NativeValueSlot* destination, NativeValueSlot* source)
     {
-        Module1.zk(destination, source);
+        Module1.CopyValueSlot(destination, source);
     }
     [SpecialName]
     public static void Destroy(NativeValueSlot* self)
     {
-        Module1.zj(self);
+        Module1.DestroyValueSlot(self);
     }
 }
 
@@ -47,11 +47,11 @@ internal unsafe struct NativeValueCell
     [SpecialName]
     public static void CopyFrom(NativeValueCell* destination, NativeValueCell* source)
     {
-        Module1.zi(destination, source);
+        Module1.CopyValueCell(destination, source);
     }
     [SpecialName]
     public static void Destroy(NativeValueCell* self)
     {
-        Module1.zh(self);
+        Module1.DestroyValueCell(self);
     }
 }

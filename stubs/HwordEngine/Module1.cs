@@ -22,7 +22,7 @@ public static unsafe class Module1
 
     public static void* @new(uint size) { return LowHeap.New(size); }
     public static void delete(void* p, uint size) { LowHeap.Delete(p); }
-    public static void ank(void* p) { LowHeap.Delete(p); }
+    public static void DeleteBuffer(void* p) { LowHeap.Delete(p); }
 
     #region app
     public static CHwordApp* HwordGetApp()
@@ -39,9 +39,9 @@ public static unsafe class Module1
         return s_Instance;
     }
 
-    public static void anx(CHwordApp* app, IOfficeFrameworkSite* site) { CHwordApp.Of(app).FrameworkSite = (IntPtr)site; }
+    public static void SetAppFrameworkSite(CHwordApp* app, IOfficeFrameworkSite* site) { CHwordApp.Of(app).FrameworkSite = (IntPtr)site; }
 
-    public static int anw(CHwordApp* app, HINSTANCE__* inst, Talretec.Shape.IShapeEngineResSite* shape, Talretec.Shape.UI.IUIEngineResSite* ui,
+    public static int InitAppInstance(CHwordApp* app, HINSTANCE__* inst, Talretec.Shape.IShapeEngineResSite* shape, Talretec.Shape.UI.IUIEngineResSite* ui,
         Talretec.Shape.Editor.IEditorResSite* editor, Talretec.Shape.Chart.IChartResSite* chart, Talretec.Shape.Diagram.IDiagramEngineResSite* diagram)
     {
         CHwordApp.Data d = CHwordApp.Of(app);
@@ -51,19 +51,19 @@ public static unsafe class Module1
         return d.Initialised ? 1 : 0;
     }
 
-    public static void anu(CHwordApp* app) { CHwordApp.Data d = CHwordApp.Of(app); d.ExitCount++; d.Initialised = false; }
+    public static void ExitAppInstance(CHwordApp* app) { CHwordApp.Data d = CHwordApp.Of(app); d.ExitCount++; d.Initialised = false; }
 
-    public static int yu(ATL.CComModule* module, uint context, uint flags)
+    public static int RegisterClassObjects(ATL.CComModule* module, uint context, uint flags)
     {
         CHwordApp.Data d = CHwordApp.Of(module);
         d.ClassContext = context;
         return d.Initialised ? 0 : unchecked((int)0x8000FFFF);
     }
 
-    public static void ans(CHwordApp* app, int resume) { CHwordApp.Of(app).ClassObjectsResumed = resume != 0; }
-    public static void anr(CHwordApp* app) { CHwordApp.Of(app).DocObjectRegistered = true; }
+    public static void ResumeAppClassObjects(CHwordApp* app, int resume) { CHwordApp.Of(app).ClassObjectsResumed = resume != 0; }
+    public static void RegisterAppDocObject(CHwordApp* app) { CHwordApp.Of(app).DocObjectRegistered = true; }
 
-    public static int anq(CHwordApp* app, int register)
+    public static int RegisterAppServer(CHwordApp* app, int register)
     {
         CHwordApp.Data d = CHwordApp.Of(app);
         if (!d.Initialised)
@@ -72,9 +72,9 @@ public static unsafe class Module1
         return 1;
     }
 
-    public static void anp(CHwordApp* app, bool embedded) { CHwordApp.Of(app).Embedded = embedded; }
-    public static void anm(CHwordApp* app) { CHwordApp.Of(app).SdsReleased = true; }
-    public static void anl(CHwordApp* app) { CHwordApp.Of(app).SkinChanges++; }
+    public static void SetAppEmbedded(CHwordApp* app, bool embedded) { CHwordApp.Of(app).Embedded = embedded; }
+    public static void ReleaseAppSDSManager(CHwordApp* app) { CHwordApp.Of(app).SdsReleased = true; }
+    public static void ChangeAppSkin(CHwordApp* app) { CHwordApp.Of(app).SkinChanges++; }
     #endregion
 
     #region sites: the GCHandle of the managed site is at +4
@@ -85,18 +85,18 @@ public static unsafe class Module1
         *((int*)site + 1) = 0;
     }
 
-    public static void yw(void* site) { FreeSite(site); }
-    public static void abh(void* site) { FreeSite(site); }
-    public static void afy(void* site) { FreeSite(site); }
-    public static void agu(void* site) { FreeSite(site); }
+    public static void ReleaseAppSite(void* site) { FreeSite(site); }
+    public static void ReleaseFrameSite(void* site) { FreeSite(site); }
+    public static void ReleaseAppViewSite(void* site) { FreeSite(site); }
+    public static void ReleaseViewSite(void* site) { FreeSite(site); }
     #endregion
 
     #region editor frame
-    public static void apb(CHwordEditorFrame* frame) { CHwordFrame.Of(frame).SdsReady = true; }
-    public static int apa(CHwordEditorFrame* frame) { return CHwordFrame.Of(frame).ResultWindowVisible ? 1 : 0; }
-    public static void aoz(CHwordEditorFrame* frame) { CHwordFrame.Data d = CHwordFrame.Of(frame); d.ResultWindowVisible = d.SdsReady; }
+    public static void InitEditorFrameSDS(CHwordEditorFrame* frame) { CHwordFrame.Of(frame).SdsReady = true; }
+    public static int IsEditorFrameResultWindowVisible(CHwordEditorFrame* frame) { return CHwordFrame.Of(frame).ResultWindowVisible ? 1 : 0; }
+    public static void OpenEditorFrameRealTimeSearch(CHwordEditorFrame* frame) { CHwordFrame.Data d = CHwordFrame.Of(frame); d.ResultWindowVisible = d.SdsReady; }
 
-    public static int aov(CHwordEditorFrame* frame, IHwordDocument* doc)
+    public static int OpenEditorFrameMailMergeData(CHwordEditorFrame* frame, IHwordDocument* doc)
     {
         string source = IHwordDocument.Of(doc).MailMergeSource;
         CHwordFrame.Of(frame).MailMergeSource = source;
@@ -105,14 +105,14 @@ public static unsafe class Module1
     #endregion
 
     #region app view
-    public static void asr(CHwordFrameAppView* view, int eventId) { CHwordFrameAppView.Of(view).RulerEvents.Add(eventId); }
-    public static void ast(CHwordFrameAppView* view) { CHwordFrameAppView.Of(view).Destroyed = true; }
-    public static HWND__* asw(CHwordFrameAppView* view) { return (HWND__*)CHwordFrameAppView.Of(view).Hwnd; }
+    public static void SendAppViewRulerEvent(CHwordFrameAppView* view, int eventId) { CHwordFrameAppView.Of(view).RulerEvents.Add(eventId); }
+    public static void DestroyAppView(CHwordFrameAppView* view) { CHwordFrameAppView.Of(view).Destroyed = true; }
+    public static HWND__* GetAppViewWindow(CHwordFrameAppView* view) { return (HWND__*)CHwordFrameAppView.Of(view).Hwnd; }
     #endregion
 
     #region templates
-    public static int aoe(CHwordCommonTemplateMgr* mgr) { return CHwordCommonTemplateMgr.LoadDownloadContents(mgr); }
-    public static void aoj(CHwordCommonTemplateMgr* mgr) { CHwordCommonTemplateMgr.Release(mgr); }
+    public static int LoadTemplateDownloadContents(CHwordCommonTemplateMgr* mgr) { return CHwordCommonTemplateMgr.LoadDownloadContents(mgr); }
+    public static void ReleaseTemplateMgr(CHwordCommonTemplateMgr* mgr) { CHwordCommonTemplateMgr.Release(mgr); }
     #endregion
 
     #region 4-byte handles (strings, values, movable handles) holding a GCHandle
@@ -129,14 +129,14 @@ public static unsafe class Module1
         *(int*)p = 0;
     }
 
-    public static void ape(void* to, void* from) { Copy(to, from); }
-    public static void any(void* p) { Destroy(p); }
-    public static void ye(void* to, void* from) { Copy(to, from); }
-    public static void yd(void* p) { Destroy(p); }
-    public static void zk(void* to, void* from) { Copy(to, from); }
-    public static void zj(void* p) { Destroy(p); }
-    public static void zi(void* to, void* from) { Copy(to, from); }
-    public static void zh(void* p) { Destroy(p); }
-    public static void zr(void* p) { Destroy(p); }
+    public static void CopyStringW(void* to, void* from) { Copy(to, from); }
+    public static void DestroyStringW(void* p) { Destroy(p); }
+    public static void CopyValueBox(void* to, void* from) { Copy(to, from); }
+    public static void DestroyValueBox(void* p) { Destroy(p); }
+    public static void CopyValueSlot(void* to, void* from) { Copy(to, from); }
+    public static void DestroyValueSlot(void* p) { Destroy(p); }
+    public static void CopyValueCell(void* to, void* from) { Copy(to, from); }
+    public static void DestroyValueCell(void* p) { Destroy(p); }
+    public static void ReleaseMovableHandle(void* p) { Destroy(p); }
     #endregion
 }

@@ -23,7 +23,7 @@ namespace HwordAppModule
             CDrawTemplateMgr* tmp = m_Native;
             if (tmp != null)
             {
-                Module1.aoj((CHwordCommonTemplateMgr*)tmp);
+                Module1.ReleaseTemplateMgr((CHwordCommonTemplateMgr*)tmp);
                 Module1.delete(tmp, 0x13ec);
                 m_Native = null;
             }
@@ -37,7 +37,7 @@ namespace HwordAppModule
         unsafe public bool LoadDownloadContents()
         {
             // Only an exact return value of 1 counts as true.
-            return Module1.aoe((CHwordCommonTemplateMgr*)GetNative()) == 1;
+            return Module1.LoadTemplateDownloadContents((CHwordCommonTemplateMgr*)GetNative()) == 1;
         }
         #region Disponse
         protected virtual unsafe void Dispose(bool disposing)

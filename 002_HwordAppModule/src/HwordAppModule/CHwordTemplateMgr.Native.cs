@@ -25,7 +25,7 @@ namespace HwordAppModule
             CFileTemplateMgr* tmp = m_Native;
             if (tmp != null)
             {
-                Module1.aoj((CHwordCommonTemplateMgr*)tmp);
+                Module1.ReleaseTemplateMgr((CHwordCommonTemplateMgr*)tmp);
                 NativeModule.Delete(tmp, 5204u);
                 m_Native = null;
             }

@@ -21,7 +21,7 @@ namespace HwordAppModule
         protected IHwordFrameSiteProxy m_Site = null;
 
         /// <summary>
-        /// Native site owned by this proxy: DestroyInstance passes it to Module1.abh and then frees
+        /// Native site owned by this proxy: DestroyInstance passes it to Module1.ReleaseFrameSite and then frees
         /// its 8 bytes, so it must point to a block of that size.
         /// </summary>
         unsafe protected HwordFrameSiteProxy* m_NativeSite = null;
@@ -87,7 +87,7 @@ namespace HwordAppModule
                 // Copy the pointer and clear the field only after the release, because the native
                 // call and the delete both need the original address.
                 HwordFrameSiteProxy* tmp = m_NativeSite;
-                Module1.abh(tmp);
+                Module1.ReleaseFrameSite(tmp);
                 Module1.delete(tmp, 8u);
                 m_NativeSite = null;
             }
@@ -359,8 +359,8 @@ namespace HwordAppModule
             TalretecOfficeModule.IDiagramEngineResSiteCli diagramSite)
         {
             m_Native = null;
-            // Each framework site must be created before anx is called, because anx receives the
-            // office framework site pointer.
+            // Each framework site must be created before SetAppFrameworkSite is called, because it
+            // receives the office framework site pointer.
             m_Native = Module1.HwordGetApp();
 
             IntPtr tmpOfficeFrameworkSite;
@@ -391,7 +391,7 @@ namespace HwordAppModule
 
 
             
-            Module1.anx(m_Native, m_OfficeFrameworkSite);
+            Module1.SetAppFrameworkSite(m_Native, m_OfficeFrameworkSite);
 
             /// ! clipboard의 data를 넣는 변수
             std.ClipboardSiteVector* tmp;
@@ -428,7 +428,7 @@ namespace HwordAppModule
             // This call fetches a fresh app pointer rather than using m_Native. A zero result
             // marks the instance invalid by clearing m_Native, and later native calls that test
             // m_Native then skip it.
-            init = Module1.anw(Module1.HwordGetApp(), Module1.GetHwordAppInstance(), m_ShapeEngineResSite, m_UIEngineResSite, m_EditorResSite, m_ChartResSite, m_DiagramResSite);
+            init = Module1.InitAppInstance(Module1.HwordGetApp(), Module1.GetHwordAppInstance(), m_ShapeEngineResSite, m_UIEngineResSite, m_EditorResSite, m_ChartResSite, m_DiagramResSite);
 
             if (init == 0)
             {
@@ -444,14 +444,14 @@ namespace HwordAppModule
             // or Dispose calls harmless.
             if (m_Native != null)
             {
-                Module1.anu(m_Native);
+                Module1.ExitAppInstance(m_Native);
                 m_Native = null;
             }
 
             if (m_NativeSite != null)
             {
                 HwordAppSiteProxy* tmp = m_NativeSite;
-                Module1.yw(tmp);
+                Module1.ReleaseAppSite(tmp);
                 // Frees the 8-byte native app site after its release call.
                 Module1.delete(tmp, 8u);
                 m_NativeSite = null;
@@ -496,11 +496,11 @@ namespace HwordAppModule
         unsafe public void RegisterClassObjects()
         {
             // The app pointer is passed as a COM module. Only when registration returns 0
-            // (success) is ans called with 1.
-            int ret = Module1.yu((ATL.CComModule*)Module1.HwordGetApp(), 4u, 0u);
+            // (success) is ResumeAppClassObjects called with 1.
+            int ret = Module1.RegisterClassObjects((ATL.CComModule*)Module1.HwordGetApp(), 4u, 0u);
             if (ret == 0)
             {
-                Module1.ans(Module1.HwordGetApp(), 1);
+                Module1.ResumeAppClassObjects(Module1.HwordGetApp(), 1);
             }
         }
 
@@ -510,7 +510,7 @@ namespace HwordAppModule
         /// !        이의 기능으로 사용할수 있다.
         unsafe public void RegisterDocObject()
         {
-            Module1.anr(Module1.HwordGetApp());
+            Module1.RegisterAppDocObject(Module1.HwordGetApp());
         }
 
         /// ! @brief  (Un)Register the COM server and the typelibrary
@@ -519,7 +519,7 @@ namespace HwordAppModule
         {
             int result;
             // Maps the native nonzero-or-zero result onto a bool.
-            if (Module1.anq(Module1.HwordGetApp(), bRegister ? 1 : 0) == 0)
+            if (Module1.RegisterAppServer(Module1.HwordGetApp(), bRegister ? 1 : 0) == 0)
             {
                 result = 0;
             }
@@ -533,7 +533,7 @@ namespace HwordAppModule
         /// ! @brief Embed 상태인지로 설정된 값을 CHwordApp에 설정
         unsafe public void SetEmbedded(bool isEmbedded)
         {
-            Module1.anp(Module1.HwordGetApp(), isEmbedded);
+            Module1.SetAppEmbedded(Module1.HwordGetApp(), isEmbedded);
         }
         #endregion // DocObject
 
@@ -557,7 +557,7 @@ namespace HwordAppModule
             CHwordApp* tmp = m_Native;
             if (tmp != null)
             {
-                Module1.anm(tmp);
+                Module1.ReleaseAppSDSManager(tmp);
             }
         }
 
@@ -567,7 +567,7 @@ namespace HwordAppModule
         {
             // Unlike ReleaseSDSManager, this does not check for null; call it only while
             // IsValidNativeInstance() is true.
-            Module1.anl(m_Native);
+            Module1.ChangeAppSkin(m_Native);
         }
         public IHwordAppSiteProxy GetAppSite()
         {
@@ -686,17 +686,17 @@ namespace HwordAppModule
         {
             // This cast assumes InitNative was given a CHwordEditorFrame. These native SDS calls
             // do not check m_Native for null.
-            Module1.apb((CHwordEditorFrame*)m_Native);
+            Module1.InitEditorFrameSDS((CHwordEditorFrame*)m_Native);
         }
 
         unsafe  public override bool IsResultWindowVisible()
         {
-            return Module1.apa((CHwordEditorFrame*)m_Native) != 0;
+            return Module1.IsEditorFrameResultWindowVisible((CHwordEditorFrame*)m_Native) != 0;
         }
 
         unsafe  public override void OnDlgRealTimeSearch()
         {
-            Module1.aoz((CHwordEditorFrame*)m_Native);
+            Module1.OpenEditorFrameRealTimeSearch((CHwordEditorFrame*)m_Native);
         }
 
 
@@ -705,7 +705,7 @@ namespace HwordAppModule
         unsafe public override bool OpenMailMergeData(HwordDocProxy doc)
         {
             // The doc argument must not be null.
-            return Module1.aov((CHwordEditorFrame*)m_Native, doc.GetNativeDocument()) != 0;
+            return Module1.OpenEditorFrameMailMergeData((CHwordEditorFrame*)m_Native, doc.GetNativeDocument()) != 0;
         }
 
         unsafe public CHwordEditorFrame* GetEditorFrame()
@@ -876,7 +876,7 @@ namespace HwordAppModule
             if (m_NativeSite != null)
             {
                 HwordAppViewSiteProxy* tmp = m_NativeSite;
-                Module1.afy(tmp);
+                Module1.ReleaseAppViewSite(tmp);
                 // The app-view native site is 12 bytes, which differs from the 8-byte frame and
                 // app sites.
                 Module1.delete(tmp, 12u);

@@ -51,15 +51,15 @@ namespace HwordAppModule
             CHwordFrameAppView* appView = this.m_NativeAppView;
             if (appView != null)
             {
-                Module1.ast(appView);
+                Module1.DestroyAppView(appView);
                 this.m_NativeAppView = null;
             }
             HwordViewSiteProxy* siteProxy = this.m_NativeSite;
             if (siteProxy != null)
             {
-                // The site is first torn down through Module1.agu and then its 12-byte block is
+                // The site is first torn down through Module1.ReleaseViewSite and then its 12-byte block is
                 // freed with a sized delete.
-                Module1.agu(siteProxy);
+                Module1.ReleaseViewSite(siteProxy);
                 Module1.delete(siteProxy, 12);
                 this.m_NativeSite = null;
             }
@@ -109,7 +109,7 @@ namespace HwordAppModule
             {
                 return IntPtr.Zero;
             }
-            HWND__* hwnd = Module1.asw(appView);
+            HWND__* hwnd = Module1.GetAppViewWindow(appView);
             return new IntPtr(hwnd);
         }
         public int GetZoomSize(int zoom) {
@@ -121,7 +121,7 @@ namespace HwordAppModule
         /// view is created or after Destroy.
         /// </summary>
         public unsafe void OnCoreEventAtRullerManager(int eventid) {
-            Module1.asr(this.m_NativeAppView, eventid);
+            Module1.SendAppViewRulerEvent(this.m_NativeAppView, eventid);
         }
 
         /// <summary>

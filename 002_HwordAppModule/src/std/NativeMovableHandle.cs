@@ -26,7 +26,7 @@ namespace std
         [SpecialName]
         public static void ReleaseHandle(NativeMovableHandle* self)
         {
-            Module1.zr(self);
+            Module1.ReleaseMovableHandle(self);
         }
     }
 }

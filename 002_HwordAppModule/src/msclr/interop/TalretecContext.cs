@@ -61,7 +61,7 @@ namespace msclr.interop
     };
 
     /// <summary>
-    /// Owns one native buffer and hands it to Module1.ank on dispose, whether or not disposal was
+    /// Owns one native buffer and hands it to Module1.DeleteBuffer on dispose, whether or not disposal was
     /// explicit.
     /// </summary>
     internal class NativeMemoryHandle : context_node_base, IDisposable
@@ -71,12 +71,12 @@ namespace msclr.interop
         private unsafe void reset()
         {
             // _ptr is not nulled afterwards, so a second Dispose passes the same pointer again.
-            Module1.ank(this._ptr);
+            Module1.DeleteBuffer(this._ptr);
         }
 
         private unsafe void reset_unexpected()
         {
-            Module1.ank(this._ptr);
+            Module1.DeleteBuffer(this._ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
