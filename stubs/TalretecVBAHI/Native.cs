@@ -1,32 +1,32 @@
 // Stands in for the suite's VBA host (TalretecVBA): its native heap in the low 4 GB and its smart
-// pointer bc, whose first field is the ITalretecVBAHIControl* it holds.
+// pointer ControlPtr, whose first field is the ITalretecVBAHIControl* it holds.
 using System;
 using System.Runtime.InteropServices;
 using TalretecVBAHI;
 
 namespace TalretecVBA
 {
-    public unsafe struct bc
+    public unsafe struct ControlPtr
     {
         public ITalretecVBAHIControl* p;
 
         // The smart pointers made and not yet deleted.
         public static int Live;
 
-        public static implicit operator ITalretecVBAHIControl*(bc v)
+        public static implicit operator ITalretecVBAHIControl*(ControlPtr v)
         {
             return v.p;
         }
 
-        public static bc* New(ITalretecVBAHIControl* p)
+        public static ControlPtr* New(ITalretecVBAHIControl* p)
         {
-            bc* b = (bc*)LowHeap.New(8);
+            ControlPtr* b = (ControlPtr*)LowHeap.New(8);
             b->p = p;
             Live++;
             return b;
         }
 
-        public static void Delete(bc* b)
+        public static void Delete(ControlPtr* b)
         {
             if (b != null) Live--;
             LowHeap.Delete(b);

@@ -239,12 +239,12 @@ namespace ValsaTia.Tests
         {
             using (Ide ide = new Ide())
             {
-                int held = TalretecVBA.bc.Live;
+                int held = TalretecVBA.ControlPtr.Live;
                 var label = ide.Send(MSG_ID.HV_ADD_FORM_CONTROLS, "{\"Left\":6,\"Top\":8,\"Width\":72,\"Height\":24}", Ide.P, Ide.F, "lblName", "0", "FDLabel");
                 Assert.Equal("FDLabel", ((Dictionary<string, object>)label)["type"]);
                 Assert.Equal(8, Ide.Properties(label)["Top"]);
                 Assert.Equal("lblName", Ide.Properties(ide.Send(MSG_ID.HV_GET_FORM_CONTROLS, null, Ide.P, Ide.F, "1"))["Name"]);
-                Assert.Equal(held, TalretecVBA.bc.Live);
+                Assert.Equal(held, TalretecVBA.ControlPtr.Live);
                 int frame = ide.Add("FDFrame");
                 ide.Add("FDImage", frame);
                 var form = (Dictionary<string, object>)ide.Send(MSG_ID.HV_LOAD_FORM, null, Ide.P, Ide.F);

@@ -6,7 +6,7 @@ namespace ValsaTia.Model.FormDataModel
     {
         public CommonControlData(ITalretecVBAHIControl* pTalretecVBAHIControl)
         {
-            m_control = TalretecVBA.bc.New(pTalretecVBAHIControl);
+            m_control = TalretecVBA.ControlPtr.New(pTalretecVBAHIControl);
         }
 
         public CommonControlData(ITalretecVBAHIRoot* pTalretecVBAHIRoot, string projectID, string userFormID, int controlId)
@@ -21,7 +21,7 @@ namespace ValsaTia.Model.FormDataModel
 
         private void ReleaseUnmanagedResources()
         {
-            TalretecVBA.bc.Delete(m_control);
+            TalretecVBA.ControlPtr.Delete(m_control);
             m_control = null;
         }
 

@@ -10,7 +10,7 @@ namespace ValsaTia.Model.FormDataModel
         /// The first pointer-sized field here is read as the control interface by every subclass's
         /// properties getter.
         /// </summary>
-        protected unsafe TalretecVBA.bc* m_control;
+        protected unsafe TalretecVBA.ControlPtr* m_control;
 
         /// <summary>
         /// Both default to null; subclasses override to supply data.

@@ -6,12 +6,12 @@ namespace ValsaTia.Model.FormDataModel
     {
         public CommonExtraDatas(ITalretecVBAHIControl* controlPtr)
         {
-            m_controlPtr = TalretecVBA.bc.New(controlPtr);
+            m_controlPtr = TalretecVBA.ControlPtr.New(controlPtr);
         }
 
         private void ReleaseUnmanagedResources()
         {
-            TalretecVBA.bc.Delete(m_controlPtr);
+            TalretecVBA.ControlPtr.Delete(m_controlPtr);
             m_controlPtr = null;
         }
     }

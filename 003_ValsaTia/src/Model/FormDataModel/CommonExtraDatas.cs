@@ -9,7 +9,7 @@ namespace ValsaTia.Model.FormDataModel
         /// Raw native pointer. It must stay valid for as long as anything derived from this object
         /// is read.
         /// </summary>
-        protected unsafe TalretecVBA.bc* m_controlPtr;
+        protected unsafe TalretecVBA.ControlPtr* m_controlPtr;
 
         #region IDisposable Support
 

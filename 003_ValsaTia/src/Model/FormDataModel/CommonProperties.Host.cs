@@ -6,7 +6,7 @@ namespace ValsaTia.Model.FormDataModel
     {
         public CommonProperties(ITalretecVBAHIControl* controlPtr)
         {
-            m_controlPtr = TalretecVBA.bc.New(controlPtr);
+            m_controlPtr = TalretecVBA.ControlPtr.New(controlPtr);
         }
 
         private ITalretecVBAHIControl* Host
@@ -16,7 +16,7 @@ namespace ValsaTia.Model.FormDataModel
 
         private void ReleaseUnmanagedResources()
         {
-            TalretecVBA.bc.Delete(m_controlPtr);
+            TalretecVBA.ControlPtr.Delete(m_controlPtr);
             m_controlPtr = null;
         }
 

@@ -10,7 +10,7 @@ namespace ValsaTia.Model.FormDataModel
         /// <summary>
         /// Must point at live native control data while Font or any derived property is read.
         /// </summary>
-        protected unsafe TalretecVBA.bc* m_controlPtr;
+        protected unsafe TalretecVBA.ControlPtr* m_controlPtr;
 
         protected virtual string CursorEndPosition { get { return "0"; } }
 

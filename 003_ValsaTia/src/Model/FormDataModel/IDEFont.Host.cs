@@ -9,7 +9,7 @@ namespace ValsaTia.Model.FormDataModel
         /// </summary>
         public IDEFont(int controlPtr)
         {
-            m_controlPtr = TalretecVBA.bc.New((ITalretecVBAHIControl*)controlPtr);
+            m_controlPtr = TalretecVBA.ControlPtr.New((ITalretecVBAHIControl*)controlPtr);
         }
 
         private ITalretecVBAHIControl* Host
@@ -26,7 +26,7 @@ namespace ValsaTia.Model.FormDataModel
 
         private void ReleaseUnmanagedResources()
         {
-            TalretecVBA.bc.Delete(m_controlPtr);
+            TalretecVBA.ControlPtr.Delete(m_controlPtr);
             m_controlPtr = null;
         }
     }

@@ -12,7 +12,7 @@ namespace ValsaTia.Model.FormDataModel
         /// <summary>
         /// Kept with warnings off because nothing in this part reads it.
         /// </summary>
-        private unsafe TalretecVBA.bc* m_controlPtr;
+        private unsafe TalretecVBA.ControlPtr* m_controlPtr;
 #pragma warning restore
 
         /// <summary>
