@@ -444,15 +444,15 @@ namespace ValsaTia
                 }
             }
 
-            string ouputStr = "";
+            string outputStr = "";
             // An empty or null output becomes a quoted empty string so that the wrapper stays
             // valid JSON. For example, { "result": "" }.
             if (string.IsNullOrEmpty(output))
-                ouputStr = "\"\"";
+                outputStr = "\"\"";
             else
-                ouputStr = output;
+                outputStr = output;
 
-                return string.Format("{{ \"result\": {0} }}", ouputStr);
+                return string.Format("{{ \"result\": {0} }}", outputStr);
                 // IE가 아닌 CefSharp와의 인터페이스에서는 xmlParser대신에  String을 생성하도록.
         }
         /// <summary>
